@@ -149,7 +149,7 @@ namespace GPIB
 			// Values above the first table point extrapolate along the first segment.
 			if(desired>DesiredValue[0]) return 1;
 			
-			if(desired <= DesiredValue[DesiredValue.Length-1]) return DesiredValue.Length-2;
+			if(desired <= DesiredValue[DesiredValue.Length-1]) return DesiredValue.Length-1;
 
 			else
 			{

@@ -20,7 +20,8 @@ namespace SerialTestDevices
             // ReadLine stops at a carriage return alone, so every request written and every reply
             // read is split on "\r".
             Port.NewLine = "\r";
-            Port.DiscardNull = true;
+            // Mono does not implement DiscardNull and throws, so there nulls are kept.
+            try { Port.DiscardNull = true; } catch (NotImplementedException) { }
 
             // Twenty seconds; a silent device makes ReadLine throw TimeoutException rather than
             // hang.
