@@ -12,8 +12,6 @@ using NationalInstruments.UI.WindowsForms;
 using CommonLibrary;
 using Model;
 using Model.Configurations;
-using Model.EquipmentInterfaces;
-using Model.ViewModels;
 
 namespace UserControls
 {

@@ -8,7 +8,6 @@ using NationalInstruments.UI;
 using Model;
 using Model.DataService;
 using Model.Electrometer;
-using Model.Unit;
 using Model.Events;
 using Model.Measurements;
 using Model.MvvmMessages;
