@@ -66,7 +66,9 @@ namespace Model.Measurements
             }
         }
 
+        [XmlIgnore]
         public double Min { get; private set; }
+        [XmlIgnore]
         public double Max { get; private set; }
 
         [XmlIgnore]
