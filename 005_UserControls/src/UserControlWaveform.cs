@@ -127,7 +127,7 @@ namespace UserControls
             Waveform.CurrentData[0] = 0;
 
             // Range is static, so every instance of this control uses the same capacitance choice.
-            double c = Range == AcquisitionRangeState.LowRange ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
+            double c = Range == AcquisitionRangeState.RangeLow ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
 
             // Starts at 1 because each point differences against the one before it. Index 0 was
             // set to zero above.
