@@ -290,7 +290,7 @@ namespace UserControls
                 double dVdTPercent = Math.Abs(100.0 * _dVdTStdDev / _dVdTAvg);
                 toolStripTextBoxdVdTStdDev.Text = dVdTPercent.ToString("0.0");
 
-                double cap = m_Range == "RangeLow" ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
+                double cap = Range == AcquisitionRangeState.RangeLow ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
                 double computedcurrent = _dVdTAvg * cap; // compute current
                 toolStripTextBoxCurrent.Text = computedcurrent.ToString("0.000e00");
                 double error = 100 * (m_CurrentOutputCurrent - computedcurrent) / m_CurrentOutputCurrent; // percent error

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Reflection;
 
 namespace Model.Configurations
 {
     /// <summary>
-    /// Shows a type's public fields beside its properties in the property grid and the grids.
+    /// Shows a type's public fields beside its properties in the property grid and the grids,
+    /// the members of base types first.
     /// </summary>
     public class FieldsToPropertiesTypeDescriptionProvider : TypeDescriptionProvider
     {
@@ -48,7 +50,19 @@ namespace Model.Configurations
                 {
                     properties.Add(new FieldPropertyDescriptor(field));
                 }
-                return new PropertyDescriptorCollection(properties.ToArray());
+                // The base type's members come first, in their own order, so a subclass keeps the
+                // base's columns where the grid found them (Mono's grid binds them by position).
+                return new PropertyDescriptorCollection(properties.OrderBy(p => Depth(p.ComponentType)).ToArray());
+            }
+
+            private static int Depth(Type type)
+            {
+                int depth = 0;
+                for (; type != null; type = type.BaseType)
+                {
+                    depth++;
+                }
+                return depth;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Xml.Serialization;
 using CommonLibrary;
 
@@ -40,6 +41,7 @@ namespace Model.Measurements
         }
 
         [XmlIgnore]
+        [Browsable(false)]
         public ElectrometerWaveform Waveform { get; private set; }
     }
 
@@ -51,6 +53,7 @@ namespace Model.Measurements
         }
 
         [XmlIgnore]
+        [Browsable(false)]
         public SmartBatteryStatus BatteryStatus { get; private set; }
     }
 
