@@ -28,6 +28,7 @@ namespace Model.DataService
         private readonly object _writeLock = new object();
         private volatile bool _closeRequested;
         private volatile bool _closedHere;
+        private Thread _reader;
 
         /// <summary>
         /// When set, network discovery is not used.
@@ -79,10 +80,12 @@ namespace Model.DataService
             {
                 var serialPort = new SerialPort(portName, baudRate, Parity.None, 8, StopBits.One)
                 {
-                    Handshake = rtsControl ? Handshake.RequestToSend : Handshake.None
+                    Handshake = rtsControl ? Handshake.RequestToSend : Handshake.None,
+                    // The reader wakes up this often, so that closing can wait for it to stop.
+                    ReadTimeout = 250
                 };
                 serialPort.Open();
-                return Tuple.Create(serialPort.BaseStream, (IDisposable)serialPort);
+                return Tuple.Create((Stream)new SerialReadStream(serialPort.BaseStream), (IDisposable)serialPort);
             });
         }
 
@@ -93,7 +96,8 @@ namespace Model.DataService
             {
                 Tuple<Stream, IDisposable> link = open();
                 var service = new SentryDataService(connectionName, link.Item1, link.Item2);
-                new Thread(service.ReadMessages) { IsBackground = true, Name = "SentryDataService " + connectionName }.Start();
+                service._reader = new Thread(service.ReadMessages) { IsBackground = true, Name = "SentryDataService " + connectionName };
+                service._reader.Start();
                 Messenger.Default.Send(new mvvmConnectionMessage(service, ConnectedStatus.Connected));
                 return new Tuple<SentryDataService, Exception>(service, null);
             }
@@ -108,6 +112,17 @@ namespace Model.DataService
         public void CloseDataService()
         {
             _closedHere = true;
+            // A serial reader still blocked in a read when its port closes goes on reading
+            // whatever file later gets the same descriptor (under Mono), so it is stopped first.
+            var serial = _stream as SerialReadStream;
+            if (serial != null)
+            {
+                serial.Stopping = true;
+                if (Thread.CurrentThread != _reader)
+                {
+                    _reader.Join(1000);
+                }
+            }
             _link.Dispose();
         }
 
@@ -414,6 +429,50 @@ namespace Model.DataService
                     }));
                     break;
             }
+        }
+
+        /// <summary>
+        /// A serial port's stream whose reads time out now and then: a timed-out read is tried
+        /// again, or ends the stream once the service is closing.
+        /// </summary>
+        private class SerialReadStream : Stream
+        {
+            private readonly Stream _port;
+
+            public SerialReadStream(Stream port)
+            {
+                _port = port;
+            }
+
+            public volatile bool Stopping;
+
+            public override int Read(byte[] buffer, int offset, int count)
+            {
+                while (true)
+                {
+                    try
+                    {
+                        return _port.Read(buffer, offset, count);
+                    }
+                    catch (TimeoutException)
+                    {
+                        if (Stopping)
+                        {
+                            return 0;
+                        }
+                    }
+                }
+            }
+
+            public override void Write(byte[] buffer, int offset, int count) { _port.Write(buffer, offset, count); }
+            public override void Flush() { _port.Flush(); }
+            public override bool CanRead { get { return true; } }
+            public override bool CanWrite { get { return true; } }
+            public override bool CanSeek { get { return false; } }
+            public override long Length { get { throw new NotSupportedException(); } }
+            public override long Position { get { throw new NotSupportedException(); } set { throw new NotSupportedException(); } }
+            public override long Seek(long offset, SeekOrigin origin) { throw new NotSupportedException(); }
+            public override void SetLength(long value) { throw new NotSupportedException(); }
         }
     }
 }
