@@ -91,7 +91,7 @@ namespace ValsaVex
             else if(!SentryDataService.IgnoreIpAddress)
             {
                 conection = new DiscoveredConnection(
-                    DiscoveredConnection.ConnectionType.Ethernet,
+                    DiscoveredConnection.ConnectionType.Socket,
                     discovery.IPAddress,
                     discovery.IPPortNumber,
                     discovery.HostName,

@@ -43,6 +43,7 @@ namespace ValsaVex
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.databaseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statisticsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.measurementCountToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.clearMeasurementsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.clearEventsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -167,6 +168,7 @@ namespace ValsaVex
             // 
             this.databaseToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.statisticsToolStripMenuItem,
+            this.measurementCountToolStripMenuItem,
             this.toolStripSeparator1,
             this.clearMeasurementsToolStripMenuItem,
             this.clearEventsToolStripMenuItem,
@@ -187,6 +189,13 @@ namespace ValsaVex
             this.statisticsToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
             this.statisticsToolStripMenuItem.Text = "Statistics";
             this.statisticsToolStripMenuItem.Click += new System.EventHandler(this.statisticsToolStripMenuItem_Click);
+            // 
+            // measurementCountToolStripMenuItem
+            // 
+            this.measurementCountToolStripMenuItem.Name = "measurementCountToolStripMenuItem";
+            this.measurementCountToolStripMenuItem.Size = new System.Drawing.Size(271, 22);
+            this.measurementCountToolStripMenuItem.Text = "Measurement Count";
+            this.measurementCountToolStripMenuItem.Click += new System.EventHandler(this.measurementCountToolStripMenuItem_Click);
             // 
             // toolStripSeparator1
             // 
@@ -465,6 +474,7 @@ namespace ValsaVex
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem databaseToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem statisticsToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem measurementCountToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem clearMeasurementsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem clearEventsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem applicationConfigurationToolStripMenuItem;

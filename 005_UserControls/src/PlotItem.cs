@@ -126,10 +126,8 @@ namespace UserControls
                     if (!Directory.Exists(liveLoggingFolder))
                         folder = "";
 
-                    Writer = new StreamWriter(folder + FileName);
-                    // The header row is tab-separated, while WriteDataToFile separates its fields
-                    // with a comma.
-                    Writer.WriteLine("Time\t" + this.MeasConfig.Name);
+                    Writer = new StreamWriter(Path.Combine(folder, FileName));
+                    Writer.WriteLine("Time," + this.MeasConfig.Name);
                     return true;
                 }
                 else
