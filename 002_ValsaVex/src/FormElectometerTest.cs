@@ -63,6 +63,9 @@ namespace ValsaVex
         public FormElectometerTest()
         {
             InitializeComponent();
+            // Under Mono a form reports InvokeRequired during Load only if its handle was made
+            // before, and the unit's first replies can arrive while Load still runs.
+            CreateHandle();
 
             // This must run before the menu visibility settings below, because the command line
             // sets _factoryMode and _hpicEditAllowMode.
@@ -465,6 +468,9 @@ namespace ValsaVex
             userControl.Dock = DockStyle.Fill;
             tab.Controls.Add(userControl);
             tabControl.TabPages.Add(tab);
+            // Under Mono a control without a handle of its own (a tab not shown yet) reports no
+            // InvokeRequired, so its handlers would run on the data service's thread.
+            IntPtr handle = userControl.Handle;
         }
 
         private void CreateUserControls()
@@ -553,6 +559,7 @@ namespace ValsaVex
                 }
                 else if ((msg.Response.Command == "CopyDatabaseFile") && (msg.Response.Status))
                 {
+                    CancelWaitStatus();
                     MessageBox.Show("Copy Database file Successfully", "Information", MessageBoxButtons.OK);
                 }
                 else if (msg.Response.Command == "SqlDatabaseCompact")
@@ -668,9 +675,9 @@ namespace ValsaVex
 
             if (!_configurationComplete)
             {
-                _dataService.GetElectrometerConfiguration();
                 CancelWaitStatus();
                 DisplayWaitStatus("Retrieving electrometer configuration");
+                _dataService.GetElectrometerConfiguration();
             }
         }
 

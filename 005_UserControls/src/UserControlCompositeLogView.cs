@@ -220,11 +220,11 @@ namespace UserControls
 
         private void dataGridViewCompositeMeasurements_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
         {
-            var nSelected = dataGridViewCompositeMeasurements.SelectedRows.Count;
-            // Reacts only to a row becoming selected while exactly one row is selected.
-            if (e.StateChanged == DataGridViewElementStates.Selected && nSelected == 1)
+            // Reacts only to a row becoming selected. Mono passes the row's whole state, and
+            // counts the row in SelectedRows only afterwards.
+            if ((e.StateChanged & DataGridViewElementStates.Selected) != 0 && e.Row.Selected)
             {
-                _selectedMeasurement = dataGridViewCompositeMeasurements.SelectedRows[0].DataBoundItem as CompositeMeasurement;
+                _selectedMeasurement = e.Row.DataBoundItem as CompositeMeasurement;
                 if (_selectedCompositeType == ConfigurationDefinition.X1Waveform.Name ||
                     _selectedCompositeType == ConfigurationDefinition.X10Waveform.Name)
                 {

@@ -136,6 +136,8 @@ namespace UserControls
                 {
                     _selectedConfiguration.DateModified = DateTime.Now;
                     updateConfigrationDisplay();
+                    dataGridViewConfiguration.Refresh();
+                    propertyGridConfiguration.Refresh();
                     
                 }
             }
@@ -429,10 +431,9 @@ namespace UserControls
             {
                 return;
             }
-            // Cells[0] is the Name column in the designer's column order. Reordering the columns
-            // breaks this lookup, and a name missing from the dictionary throws
-            // KeyNotFoundException.
-            var name = (string)row.Cells[0].Value;
+            // The name is taken from the row's configuration: under Mono a grid on a tab not shown
+            // has no cell values. A name missing from the dictionary throws KeyNotFoundException.
+            var name = ((Configuration)row.DataBoundItem).Name;
             _selectedConfiguration = ConfigurationDictionary[name];
             toolStripButtonUpdate.Enabled = true;
                 var configuration = ConfigurationDictionary[name];

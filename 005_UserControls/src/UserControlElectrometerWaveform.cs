@@ -234,7 +234,7 @@ namespace UserControls
         {
             m_RangeMode = state.CurrentState;
 
-            toolStripComboBoxRangeMode.SelectedItem = state;
+            toolStripComboBoxRangeMode.SelectedItem = state.CurrentState;
         }
 
         private void HandleElectrometerGainChange(SentinelState state)
@@ -496,6 +496,7 @@ namespace UserControls
                 m_LogEnable = true;
                 logDataToolStripMenuItem.Text = "Stop Logging";
             }
+            m_UCX1Waveform.LogEnable = m_UCX10Waveform.LogEnable = m_LogEnable;
         }
 
         private void toolStripComboBoxGain1_SelectedIndexChanged(object sender, EventArgs e)

@@ -56,7 +56,7 @@ namespace UserControls
             _dataService = dataService;
             _databaseHistoryFolder = databaseHistoryFolder;
             _factoryMode = factoryMode;
-            dateTimePickerEnd.Value = DateTime.Now;
+            dateTimePickerEnd.Value = DateTime.Today.AddDays(1);
             dateTimePickerStart.Value = dateTimePickerEnd.Value.AddDays(-1);
             Messenger.Default.Register<mvvmGetAllConfigurationsResponse>(this, ProcessConfigurationList);
             Messenger.Default.Register<mvvmDatasetResponse>(this, ProcessSqlQuery);

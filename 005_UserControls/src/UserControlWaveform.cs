@@ -319,7 +319,7 @@ namespace UserControls
                 }
 
                 String date = DateTime.Now.ToString("MM_dd_yyyy_HH_mm_ss");
-                String fileName = "ElectrometerX10Waveforms_" + date + ".xml";
+                String fileName = "Electrometer" + _waveformName + "s_" + date + ".xml";
 
                 StreamWriter sw = new StreamWriter(folder + fileName);
                 String data = Serializers.Serializer<List<ElectrometerWaveform>>(_waveformList);

@@ -91,7 +91,7 @@ namespace SentryUnit
             lock (_state.Lock)
             {
                 configuration = _state.FindConfiguration(command.ConfigurationId) as ScalarMeasurementConfiguration;
-                value = configuration == null ? 0.0 : _state.Measurements[configuration.Name].Value;
+                value = configuration == null ? 0.0 : _state.Measurements[configuration.Name].Reported;
             }
             if (configuration == null)
             {

@@ -129,7 +129,7 @@ namespace SentryUnit
                     if (m.Configuration.LoggingIntervalSeconds > 0 && real >= m.NextLog)
                     {
                         m.NextLog = real.AddSeconds(m.Configuration.LoggingIntervalSeconds);
-                        rows.Add(Tuple.Create(now, m.Configuration.ConfigurationId, m.Value));
+                        rows.Add(Tuple.Create(now, m.Configuration.ConfigurationId, m.Reported));
                     }
                 }
                 if (real >= _nextBattery)

@@ -27,9 +27,22 @@ namespace SentryUnit
         public DateTime NextLog { get; set; }
         public DateTime LastUpdate { get; set; }
 
+        /// <summary>
+        /// The value in the configured unit (kV, nA, ms), as the unit reports and logs it.
+        /// </summary>
+        public double Reported
+        {
+            get
+            {
+                string unit = Configuration.UnitString, baseUnit = UnitTypeConverter.BaseUnit(Configuration.Units);
+                int prefix = baseUnit.Length > 0 && unit.Length > baseUnit.Length ? "fpnum k".IndexOf(unit[0]) : -1;
+                return prefix < 0 ? Value : Value / Math.Pow(1000, prefix - 5);
+            }
+        }
+
         public ScalarMeasurement Snapshot(DateTime time)
         {
-            return new ScalarMeasurement { Name = Configuration.Name, Time = time, Value = Value, AlarmActive = AlarmActive };
+            return new ScalarMeasurement { Name = Configuration.Name, Time = time, Value = Reported, AlarmActive = AlarmActive };
         }
     }
 
