@@ -914,7 +914,7 @@ namespace ValsaVex
             try
             {
  
-                string filePathToSave = Application.UserAppDataPath + "\\" + fileName;
+                string filePathToSave = Path.Combine(Application.UserAppDataPath, fileName);
 
                 // FileMode.Create overwrites any earlier copy in the user application data folder.
                 FileStream filestream = new FileStream(filePathToSave, FileMode.Create);

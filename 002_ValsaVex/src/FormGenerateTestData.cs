@@ -130,6 +130,7 @@ namespace ValsaVex
             this.label1.Size = new System.Drawing.Size(0x5e, 0x11);
             this.label1.TabIndex = 0;
             this.label1.Text = "Measurement";
+            this.comboBoxMeasurement.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxMeasurement.FormattingEnabled = true;
             this.comboBoxMeasurement.Location = new System.Drawing.Point(0x72, 0x18);
             this.comboBoxMeasurement.Name = "comboBoxMeasurement";
@@ -142,6 +143,7 @@ namespace ValsaVex
             this.label2.TabIndex = 2;
             this.label2.Text = "Interval (min)";
             this.buttonGenerate.Location = new System.Drawing.Point(0x7e, 0x15a);
+            this.buttonGenerate.AutoSize = true;
             this.buttonGenerate.Name = "buttonGenerate";
             this.buttonGenerate.Size = new System.Drawing.Size(0x56, 0x17);
             this.buttonGenerate.TabIndex = 8;

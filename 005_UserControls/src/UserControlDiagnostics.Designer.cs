@@ -158,6 +158,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxTestsRun.Name = "toolStripTextBoxTestsRun";
             this.toolStripTextBoxTestsRun.Size = new System.Drawing.Size(60, 27);
+            this.toolStripTextBoxTestsRun.TextBox.MinimumSize = new System.Drawing.Size(60, 0);
             // 
             // toolStripLabel3
             // 
@@ -169,6 +170,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxTestsFailed.Name = "toolStripTextBoxTestsFailed";
             this.toolStripTextBoxTestsFailed.Size = new System.Drawing.Size(60, 27);
+            this.toolStripTextBoxTestsFailed.TextBox.MinimumSize = new System.Drawing.Size(60, 0);
             // 
             // toolStripButtonStop
             // 

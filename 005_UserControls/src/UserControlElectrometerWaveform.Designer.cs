@@ -340,6 +340,7 @@ namespace UserControls
             this.toolStripTextBoxX10X1.Enabled = false;
             this.toolStripTextBoxX10X1.Name = "toolStripTextBoxX10X1";
             this.toolStripTextBoxX10X1.Size = new System.Drawing.Size(65, 27);
+            this.toolStripTextBoxX10X1.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             // 
             // toolStripLabel16
             // 
@@ -353,6 +354,7 @@ namespace UserControls
             this.toolStripTextBoxX10X1RatioAvg.Enabled = false;
             this.toolStripTextBoxX10X1RatioAvg.Name = "toolStripTextBoxX10X1RatioAvg";
             this.toolStripTextBoxX10X1RatioAvg.Size = new System.Drawing.Size(65, 27);
+            this.toolStripTextBoxX10X1RatioAvg.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             // 
             // toolStripLabel8
             // 
@@ -365,6 +367,7 @@ namespace UserControls
             this.toolStripTextBoxCurrentOutput.Enabled = false;
             this.toolStripTextBoxCurrentOutput.Name = "toolStripTextBoxCurrentOutput";
             this.toolStripTextBoxCurrentOutput.Size = new System.Drawing.Size(92, 27);
+            this.toolStripTextBoxCurrentOutput.TextBox.MinimumSize = new System.Drawing.Size(92, 0);
             this.toolStripTextBoxCurrentOutput.Text = "-2.2e-12";
             // 
             // toolStripSeparator2
@@ -383,6 +386,7 @@ namespace UserControls
             this.toolStripTextBoxHV.Enabled = false;
             this.toolStripTextBoxHV.Name = "toolStripTextBoxHV";
             this.toolStripTextBoxHV.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxHV.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // toolStripSeparator4
             // 

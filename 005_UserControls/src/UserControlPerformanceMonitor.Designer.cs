@@ -141,6 +141,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxUnderRange.Name = "toolStripTextBoxUnderRange";
             this.toolStripTextBoxUnderRange.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxUnderRange.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // toolStripLabel3
             // 
@@ -152,6 +153,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxMin.Name = "toolStripTextBoxMin";
             this.toolStripTextBoxMin.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxMin.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // toolStripSeparator2
             // 
@@ -168,6 +170,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxOverRange.Name = "toolStripTextBoxOverRange";
             this.toolStripTextBoxOverRange.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxOverRange.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // toolStripLabel4
             // 
@@ -179,6 +182,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxMax.Name = "toolStripTextBoxMax";
             this.toolStripTextBoxMax.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxMax.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // menuStrip1
             // 
@@ -234,6 +238,7 @@ namespace UserControls
             // 
             this.toolStripTextBox1UpdateInterval.Name = "toolStripTextBox1UpdateInterval";
             this.toolStripTextBox1UpdateInterval.Size = new System.Drawing.Size(40, 27);
+            this.toolStripTextBox1UpdateInterval.TextBox.MinimumSize = new System.Drawing.Size(40, 0);
             this.toolStripTextBox1UpdateInterval.Text = "5";
             // 
             // timer1
@@ -244,6 +249,7 @@ namespace UserControls
             // 
             this.toolStripTextBoxTotalCounts.Name = "toolStripTextBoxTotalCounts";
             this.toolStripTextBoxTotalCounts.Size = new System.Drawing.Size(90, 27);
+            this.toolStripTextBoxTotalCounts.TextBox.MinimumSize = new System.Drawing.Size(90, 0);
             // 
             // toolStripLabel5
             // 

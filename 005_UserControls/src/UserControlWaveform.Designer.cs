@@ -128,6 +128,7 @@ namespace UserControls
             this.toolStripTextBoxdV.Enabled = false;
             this.toolStripTextBoxdV.Name = "toolStripTextBoxdV";
             this.toolStripTextBoxdV.Size = new System.Drawing.Size(52, 27);
+            this.toolStripTextBoxdV.TextBox.MinimumSize = new System.Drawing.Size(52, 0);
             // 
             // toolStripLabel6
             // 
@@ -140,6 +141,7 @@ namespace UserControls
             this.toolStripTextBoxdT.Enabled = false;
             this.toolStripTextBoxdT.Name = "toolStripTextBoxdT";
             this.toolStripTextBoxdT.Size = new System.Drawing.Size(65, 27);
+            this.toolStripTextBoxdT.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             // 
             // toolStripLabel1
             // 
@@ -152,6 +154,7 @@ namespace UserControls
             this.toolStripTextBoxdVdT.Enabled = false;
             this.toolStripTextBoxdVdT.Name = "toolStripTextBoxdVdT";
             this.toolStripTextBoxdVdT.Size = new System.Drawing.Size(52, 27);
+            this.toolStripTextBoxdVdT.TextBox.MinimumSize = new System.Drawing.Size(52, 0);
             // 
             // toolStripLabel18
             // 
@@ -165,6 +168,7 @@ namespace UserControls
             this.toolStripTextBoxdVdTAvg.Enabled = false;
             this.toolStripTextBoxdVdTAvg.Name = "toolStripTextBoxdVdTAvg";
             this.toolStripTextBoxdVdTAvg.Size = new System.Drawing.Size(65, 27);
+            this.toolStripTextBoxdVdTAvg.TextBox.MinimumSize = new System.Drawing.Size(65, 0);
             // 
             // toolStripLabel15
             // 
@@ -178,6 +182,7 @@ namespace UserControls
             this.toolStripTextBoxdVdTStdDev.Enabled = false;
             this.toolStripTextBoxdVdTStdDev.Name = "toolStripTextBoxdVdTStdDev";
             this.toolStripTextBoxdVdTStdDev.Size = new System.Drawing.Size(55, 27);
+            this.toolStripTextBoxdVdTStdDev.TextBox.MinimumSize = new System.Drawing.Size(55, 0);
             // 
             // toolStripLabel22
             // 
@@ -190,6 +195,7 @@ namespace UserControls
             this.toolStripTextBoxVStdDev.Enabled = false;
             this.toolStripTextBoxVStdDev.Name = "toolStripTextBoxVStdDev";
             this.toolStripTextBoxVStdDev.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxVStdDev.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // toolStripLabel24
             // 
@@ -208,6 +214,7 @@ namespace UserControls
             this.toolStripTextBoxPointCount.Enabled = false;
             this.toolStripTextBoxPointCount.Name = "toolStripTextBoxPointCount";
             this.toolStripTextBoxPointCount.Size = new System.Drawing.Size(50, 27);
+            this.toolStripTextBoxPointCount.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             // 
             // scatterGraph
             // 
@@ -324,6 +331,7 @@ namespace UserControls
             this.toolStripTextBoxCurrent.Enabled = false;
             this.toolStripTextBoxCurrent.Name = "toolStripTextBoxCurrent";
             this.toolStripTextBoxCurrent.Size = new System.Drawing.Size(92, 27);
+            this.toolStripTextBoxCurrent.TextBox.MinimumSize = new System.Drawing.Size(92, 0);
             // 
             // toolStripLabel2
             // 
@@ -336,6 +344,7 @@ namespace UserControls
             this.toolStripTextBoxLeakage.Enabled = false;
             this.toolStripTextBoxLeakage.Name = "toolStripTextBoxLeakage";
             this.toolStripTextBoxLeakage.Size = new System.Drawing.Size(80, 27);
+            this.toolStripTextBoxLeakage.TextBox.MinimumSize = new System.Drawing.Size(80, 0);
             // 
             // toolStripLabel3
             // 
@@ -348,6 +357,7 @@ namespace UserControls
             this.toolStripTextBoxCapacitance.Enabled = false;
             this.toolStripTextBoxCapacitance.Name = "toolStripTextBoxCapacitance";
             this.toolStripTextBoxCapacitance.Size = new System.Drawing.Size(80, 27);
+            this.toolStripTextBoxCapacitance.TextBox.MinimumSize = new System.Drawing.Size(80, 0);
             // 
             // toolStripLabel20
             // 
@@ -360,6 +370,7 @@ namespace UserControls
             this.toolStripTextBoxError.Enabled = false;
             this.toolStripTextBoxError.Name = "toolStripTextBoxError";
             this.toolStripTextBoxError.Size = new System.Drawing.Size(52, 27);
+            this.toolStripTextBoxError.TextBox.MinimumSize = new System.Drawing.Size(52, 0);
             // 
             // toolStripLabel7
             // 
@@ -372,6 +383,7 @@ namespace UserControls
             this.toolStripTextBoxAveSlopes.Enabled = false;
             this.toolStripTextBoxAveSlopes.Name = "toolStripTextBoxAveSlopes";
             this.toolStripTextBoxAveSlopes.Size = new System.Drawing.Size(30, 27);
+            this.toolStripTextBoxAveSlopes.TextBox.MinimumSize = new System.Drawing.Size(30, 0);
             // 
             // UserControlWaveform
             // 

@@ -109,19 +109,28 @@ namespace Model.DataService
             }
         }
 
+        /// <summary>
+        /// Returns once the reader has sent its last lines and status, while the windows still
+        /// have their handles.
+        /// </summary>
         public void CloseDataService()
         {
             _closedHere = true;
             // A serial reader still blocked in a read when its port closes goes on reading
-            // whatever file later gets the same descriptor (under Mono), so it is stopped first.
+            // whatever file later gets the same descriptor (under Mono), so it is stopped first;
+            // a socket's reader ends when the socket closes.
             var serial = _stream as SerialReadStream;
             if (serial != null)
             {
                 serial.Stopping = true;
-                if (Thread.CurrentThread != _reader)
-                {
-                    _reader.Join(1000);
-                }
+            }
+            else
+            {
+                _link.Dispose();
+            }
+            if (Thread.CurrentThread != _reader)
+            {
+                _reader.Join(1000);
             }
             _link.Dispose();
         }
