@@ -2,14 +2,12 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using GalaSoft.MvvmLight.Messaging;
 using Model.Commands;
-using Model.DataService;
+using Model.MvvmMessages;
 using UserControls;
 using Xunit;
 
@@ -27,22 +25,18 @@ namespace Tests
         [Fact]
         public void RetrievedEventsAreQueriedWithParametersShownAndSavedAsCsv()
         {
-            // The unit: a listener that reads the request and answers it as the unit does.
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var service = SentryDataService.StartSocketDataService("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port).Item1;
             var file = Path.GetTempFileName();
-            using (var unit = listener.AcceptTcpClient())
+            using (var unit = new LoopbackUnit())
             using (var form = new Form())
             {
-                var tab = new UserControlEventLog(service, Path.GetTempPath()) { Dock = DockStyle.Fill };
+                var tab = new UserControlEventLog(unit.Service, Path.GetTempPath()) { Dock = DockStyle.Fill };
                 form.Controls.Add(tab);
                 form.Show();
                 ((DateTimePicker)Member(tab, "dateTimePickerStart")).Value = new DateTime(2024, 5, 1, 8, 0, 0);
                 ((DateTimePicker)Member(tab, "dateTimePickerEnd")).Value = new DateTime(2024, 5, 2, 8, 30, 0);
                 ((Button)Member(tab, "buttonRetrieve")).PerformClick();
 
-                var request = MessageFraming.Read(unit.GetStream());
+                var request = unit.Read();
                 Assert.Equal("SqlQuery", request.Command);
                 Assert.Contains("FROM Event", request.Arguments[0]);
                 Assert.DoesNotContain("2024", request.Arguments[0]);
@@ -59,8 +53,7 @@ namespace Tests
                 table.Rows.Add(new DateTime(2024, 5, 1, 9, 20, 5), "HighVoltageAlarm", "Normal", "Alarm", "");
                 var dataset = new DataSet();
                 dataset.Tables.Add(table);
-                var reply = MessageFraming.Frame(new CommandMessage("SqlQuery") { Status = true, Dataset = dataset });
-                unit.GetStream().Write(reply, 0, reply.Length);
+                unit.Reply<mvvmDatasetResponse>(new CommandMessage("SqlQuery") { Status = true, Dataset = dataset });
 
                 var grid = (DataGridView)Member(tab, "dataGridViewEvents");
                 for (var i = 0; i < 100 && grid.Rows.Count == 0; i++)
@@ -81,8 +74,6 @@ namespace Tests
                 }, File.ReadAllLines(file));
                 Messenger.Default.Unregister(tab);
             }
-            service.CloseDataService();
-            listener.Stop();
             File.Delete(file);
         }
     }

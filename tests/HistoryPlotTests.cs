@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using GalaSoft.MvvmLight.Messaging;
 using Model.Commands;
 using Model.Configurations;
-using Model.DataService;
 using Model.MvvmMessages;
 using NationalInstruments.UI.WindowsForms;
 using UserControls;
@@ -22,11 +19,8 @@ namespace Tests
         [Fact]
         public void RetrievedHistoryIsPlottedAndTheQueryCarriesItsValuesAsParameters()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            SentryDataService service = SentryDataService.StartSocketDataService("127.0.0.1", ((IPEndPoint)listener.LocalEndpoint).Port).Item1;
-            TcpClient unit = listener.AcceptTcpClient();
-            var tab = new UserControlHistoryPlot(service, Path.GetTempPath(), false);
+            var unit = new LoopbackUnit();
+            var tab = new UserControlHistoryPlot(unit.Service, Path.GetTempPath(), false);
             try
             {
                 var gamma = new ScalarMeasurementConfiguration(ConfigurationDefinition.GammaCurrent, UnitCategory.ElectricCurrent, FormatType.Log);
@@ -45,7 +39,7 @@ namespace Tests
                 Assert.Empty(graph.Plots[0].GetYData());
 
                 typeof(UserControlHistoryPlot).GetMethod("buttonRetrieve_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tab, new object[] { null, EventArgs.Empty });
-                CommandMessage request = MessageFraming.Read(unit.GetStream());
+                CommandMessage request = unit.Read();
                 Messenger.Default.Send(new mvvmDatasetResponse(dataset));
 
                 Assert.Equal("SqlQuery", request.Command);
@@ -59,9 +53,7 @@ namespace Tests
             {
                 Messenger.Default.Unregister(tab);
                 tab.Dispose();
-                service.CloseDataService();
-                unit.Close();
-                listener.Stop();
+                unit.Dispose();
             }
         }
     }

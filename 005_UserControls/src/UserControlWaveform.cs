@@ -28,7 +28,6 @@ namespace UserControls
         public string RangeMode { get; set; }
         public static AcquisitionRangeState Range;
         private double m_CurrentOutputCurrent;
-        private string m_Range;
 
         public bool LogEnable;
         private readonly List<ElectrometerWaveform> _waveformList = new List<ElectrometerWaveform>();
