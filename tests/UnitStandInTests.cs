@@ -103,6 +103,22 @@ namespace Tests
         }
 
         [Fact]
+        public void AClosedConnectionStartedAgainReopensTheSameService()
+        {
+            Listen<mvvmConnectionMessage>(m => { });
+            Listen<mvvmGetAllConfigurationsResponse>(m => { });
+            SentryDataService first = Connect();
+            first.SendCloseConnectionRequest();
+            WaitFor<mvvmConnectionMessage>(m => m.DataService == first && m.Status == mvvmConnectionMessage.ConnectedStatus.Closed);
+
+            _service = Connect();
+            first.GetAllConfigurations();
+
+            Assert.Same(first, _service);
+            Assert.NotEmpty(WaitFor<mvvmGetAllConfigurationsResponse>(m => true).ConfigurationList);
+        }
+
+        [Fact]
         public void EthernetEchoTestPasses()
         {
             _service = Connect();

@@ -23,8 +23,14 @@ namespace Model.DataService
     /// </summary>
     public class SentryDataService
     {
-        private readonly Stream _stream;
-        private readonly IDisposable _link;
+        /// <summary>
+        /// One object per serial port or address and port: a new connection to it reopens that
+        /// object, so that every holder of it (the tabs) uses the open link.
+        /// </summary>
+        private static readonly Dictionary<string, SentryDataService> Services = new Dictionary<string, SentryDataService>();
+
+        private Stream _stream;
+        private IDisposable _link;
         private readonly object _writeLock = new object();
         private volatile bool _closeRequested;
         private volatile bool _closedHere;
@@ -40,11 +46,9 @@ namespace Model.DataService
         /// </summary>
         public static IPAddress LocalIpAddress { get; set; }
 
-        private SentryDataService(string connectionName, Stream stream, IDisposable link)
+        private SentryDataService(string connectionName)
         {
             ConnectionName = connectionName;
-            _stream = stream;
-            _link = link;
         }
 
         /// <summary>
@@ -66,7 +70,7 @@ namespace Model.DataService
 
         public static Tuple<SentryDataService, Exception> StartSocketDataService(string ipAddress, int port)
         {
-            return Start(ipAddress, () =>
+            return Start(ipAddress, ipAddress + ":" + port, () =>
             {
                 var client = new TcpClient();
                 client.Connect(ipAddress, port);
@@ -76,7 +80,7 @@ namespace Model.DataService
 
         public static Tuple<SentryDataService, Exception> StartSerialPortDataService(string portName, int baudRate, bool rtsControl)
         {
-            return Start(portName, () =>
+            return Start(portName, portName, () =>
             {
                 var serialPort = new SerialPort(portName, baudRate, Parity.None, 8, StopBits.One)
                 {
@@ -89,13 +93,23 @@ namespace Model.DataService
             });
         }
 
-        private static Tuple<SentryDataService, Exception> Start(string connectionName, Func<Tuple<Stream, IDisposable>> open)
+        private static Tuple<SentryDataService, Exception> Start(string connectionName, string key, Func<Tuple<Stream, IDisposable>> open)
         {
             Messenger.Default.Send(new mvvmConnectionMessage(null, ConnectedStatus.Connecting));
             try
             {
                 Tuple<Stream, IDisposable> link = open();
-                var service = new SentryDataService(connectionName, link.Item1, link.Item2);
+                SentryDataService service;
+                lock (Services)
+                {
+                    if (!Services.TryGetValue(key, out service))
+                    {
+                        Services[key] = service = new SentryDataService(connectionName);
+                    }
+                }
+                service._stream = link.Item1;
+                service._link = link.Item2;
+                service._closedHere = service._closeRequested = false;
                 service._reader = new Thread(service.ReadMessages) { IsBackground = true, Name = "SentryDataService " + connectionName };
                 service._reader.Start();
                 Messenger.Default.Send(new mvvmConnectionMessage(service, ConnectedStatus.Connected));
