@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using CommonLibrary;
 using GalaSoft.MvvmLight.Messaging;
@@ -38,6 +39,7 @@ namespace UserControls
 
         private string _databaseHistoryFolder;
         private UserControlWaveform _ucWaveform;
+        private PropertyGrid _batteryStatusGrid;
 
         public UserControlCompositeLogView(SentryDataService dataService, string databaseHistoryFolder)
         {
@@ -75,6 +77,7 @@ namespace UserControls
 
         private void UpdateBatteryStatus(SmartBatteryStatus status)
         {
+            _batteryStatusGrid.SelectedObject = status;
         }
 
         private int DecodeBatteryStatusList(DataSet dataSet)
@@ -166,6 +169,15 @@ namespace UserControls
                 }
                 else if (_selectedCompositeType == ConfigurationDefinition.BatteryStatus.Name)
                 {
+                    // The selected row's status is shown where a waveform's plot goes.
+                    _batteryStatusGrid = new PropertyGrid {Dock = DockStyle.Fill, ToolbarVisible = false};
+                    // What the panel showed (a waveform's plot) is disposed, which takes it out;
+                    // left to the finalizer, its disposal fails under Mono.
+                    foreach (Control shown in splitContainerLogComposites.Panel2.Controls.Cast<Control>().ToList())
+                    {
+                        shown.Dispose();
+                    }
+                    splitContainerLogComposites.Panel2.Controls.Add(_batteryStatusGrid);
                     nRecords = DecodeBatteryStatusList(ds);
                 }
                 // Ends the pending query: the flag is cleared, the cursor restored and the wait

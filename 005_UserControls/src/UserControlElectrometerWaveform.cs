@@ -171,6 +171,7 @@ namespace UserControls
             }
 
             toolStripTextBoxCurrentOutput.Text = msg.Value.ToString("0.0e00");
+            m_UCX1Waveform.m_CurrentOutputCurrent = m_UCX10Waveform.m_CurrentOutputCurrent = msg.Value;
 
             m_CurrentChanged = true;
 
@@ -213,6 +214,7 @@ namespace UserControls
         private void HandleElectrometerRangeEvent(SentinelState state)
         {
             m_Range = state.CurrentState;
+            UserControlWaveform.Range = m_Range == "RangeLow" ? AcquisitionRangeState.RangeLow : AcquisitionRangeState.RangeHigh;
 
             // Any state other than RangeLow or RangeHigh, including null, selects index 2
             // ("Over"). This method never selects index 3 ("Unknown").
@@ -233,6 +235,7 @@ namespace UserControls
         private void HandleElectrometerRangeModeEvent(SentinelState state)
         {
             m_RangeMode = state.CurrentState;
+            m_UCX1Waveform.RangeMode = m_UCX10Waveform.RangeMode = m_RangeMode;
 
             toolStripComboBoxRangeMode.SelectedItem = state.CurrentState;
         }
@@ -282,6 +285,8 @@ namespace UserControls
 
             toolStripTextBoxX10X1.Text = "";
             toolStripTextBoxX10X1RatioAvg.Text = "";
+            m_dVdT_X10_X1RatioSum = 0d;
+            m_dVdT_X10_X1RatioCount = 0;
         }
 
         private void ComputeX10X1Ratio()

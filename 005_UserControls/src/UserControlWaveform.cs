@@ -27,7 +27,7 @@ namespace UserControls
         private double _dVdTCount;
         public string RangeMode { get; set; }
         public static AcquisitionRangeState Range;
-        private double m_CurrentOutputCurrent;
+        public double m_CurrentOutputCurrent;
 
         public bool LogEnable;
         private readonly List<ElectrometerWaveform> _waveformList = new List<ElectrometerWaveform>();
