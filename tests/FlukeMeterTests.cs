@@ -150,6 +150,8 @@ namespace Tests
         public void MissingPortOrNonFlukeId_GivesNull()
         {
             Assert.Null(FlukeMeter.CreateMeter("/dev/ttyUSB_COM_none", DMMType.Dmm289));
+            // The test function's port COM14 has no meter here either.
+            Assert.Null(Record.Exception(() => FlukeMeter.TestMeter()));
 
             using (var line = new SerialLine())
             {
@@ -158,7 +160,18 @@ namespace Tests
                                  + "os.read(fd, 64); os.write(fd, b'0\\rMETEX M-3850,V1.0,123\\r'); os.read(fd, 64)\" "
                                  + SerialLine.Q(line.End));
                 Assert.Null(FlukeMeter.CreateMeter(line.Port, DMMType.Dmm289));
+                // The port is closed again: no descriptor of this process is left on the line.
+                string pty = Shell("readlink -f " + line.Port).Trim();
+                Assert.DoesNotContain(pty + "\n", Shell("ls -l /proc/" + Process.GetCurrentProcess().Id + "/fd"));
             }
+        }
+
+        static string Shell(string command)
+        {
+            Process shell = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + command + "\"") { UseShellExecute = false, RedirectStandardOutput = true });
+            string output = shell.StandardOutput.ReadToEnd();
+            shell.WaitForExit();
+            return output;
         }
     }
 }

@@ -38,12 +38,15 @@ namespace Tests
         }
 
         [Fact]
-        public void EquationLeavesCurrentsAtOrBelowTheLimitUnchanged()
+        public void EquationLeavesCurrentsOutsideItsRangeUnchanged()
         {
             OpenSource();
 
             Assert.Equal(-5e-12, Keithley263.AdjustedValueEquation(-5e-12));
             Assert.Equal(-2.6e-12, Keithley263.AdjustedValueEquation(-2.6e-12));
+            // Zero and positive currents are outside it too.
+            Assert.Equal(0.0, Keithley263.AdjustedValueEquation(0.0));
+            Assert.Equal(1e-12, Keithley263.AdjustedValueEquation(1e-12));
         }
 
         [Fact]

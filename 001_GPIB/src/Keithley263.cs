@@ -31,18 +31,21 @@ namespace GPIB
 				ApplyCorrection = applyCorrection;
 				SerialNumber = serialNumber;
 
-				// Only this serial number creates and configures a device. Any other serial leaves
-				// _device null, so null is returned.
+				// Only the serial numbers with a correction table create and configure a device. Any
+				// other serial leaves _device null, so null is returned. A failed setup leaves it null
+				// too, so a later call tries again.
 				if (serialNumber == "0901395")
 				{
 					_keithleyCorrection = new SplineFit(MeasuredCurrentArray0901395, OutputCurrentArray0901395);
 					_device = new Keithley263(boardID, primaryAddress);
 					// put device in correct operational setting so it always sits there ready
-					if(!_device.OutputString("F1R0V0O1X")) return null;
+					if(!_device.OutputString("F1R0V0O1X")) return _device = null;
 				}
 				else if (serialNumber == "261")
 				{
 					_keithleyCorrection = new SplineFit(MeasuredCurrentArray261, OutputCurrentArray261);
+					_device = new Keithley263(boardID, primaryAddress);
+					if(!_device.OutputString("F1R0V0O1X")) return _device = null;
 				}
 
 				return _device;
@@ -61,9 +64,9 @@ namespace GPIB
 
 		static double AdjustedValueEquation_0901395(double amps)
 		{
-			// The correction applies only to currents smaller in magnitude than 2.6e-12 A. Larger
-			// currents pass through unchanged.
-			if (amps > -2.6e-12)
+			// The correction applies only to negative currents smaller in magnitude than 2.6e-12 A.
+			// Larger currents, zero and positive currents pass through unchanged.
+			if (amps > -2.6e-12 && amps < 0)
 			{
 				// Example: amps = -1e-12 gives 1.711e-8 * 1e12^0.672, which is about 1.98 percent.
 				// The result is then about -9.80e-13.
@@ -97,22 +100,20 @@ namespace GPIB
 
 		public bool OutputCurrent(double value)
 		{
-			// Records the requested value even if the write fails, because the OutputString result
-			// is ignored.
+			// Records the requested value even if the write fails; the result tells whether it was
+			// written.
 			LastCurrent = value;
 
 			if(value == 0.0)
 			{
 				string currentStr = string.Format("{0:0.00000e+00}", value);
-				OutputString("V"+currentStr+"X");
+				return OutputString("V"+currentStr+"X");
 			}
 			else
 			{
 				string currentStr = string.Format("{0:0.00000e+00}", value);
-				OutputString("V"+currentStr+"X");
+				return OutputString("V"+currentStr+"X");
 			}
-
-			return true;
 		}
 	}
 

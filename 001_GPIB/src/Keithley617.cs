@@ -49,8 +49,8 @@ namespace GPIB
 			catch (Exception E)
 			{
 				MessageBox.Show(E.Message);
-				// A failed read returns 0.0, which looks the same as a genuine zero reading.
-				return 0.0;
+				// A failed read returns NaN, so it cannot be taken for a genuine zero reading.
+				return double.NaN;
 			}
 
 		}

@@ -35,11 +35,12 @@ namespace SerialTestDevices
 
         public static FlukeMeter CreateMeter(String portName, DMMType dmmType)
         {
-            // Any failure to open or identify, including a read timeout, returns null instead of
-            // throwing.
+            // Any failure to open or identify, including a read timeout, closes the port and
+            // returns null instead of throwing.
+            FlukeMeter meter = null;
             try
             {
-                FlukeMeter meter = new FlukeMeter(portName, dmmType);
+                meter = new FlukeMeter(portName, dmmType);
                 meter.Open();
                 meter.GetId();
                 
@@ -47,6 +48,7 @@ namespace SerialTestDevices
                 // must check the result before use.
                 if (meter.MeterID == "")
                 {
+                    meter.ClosePort();
                     return null;
                 }
 
@@ -57,11 +59,16 @@ namespace SerialTestDevices
                 }
                 else
                 {
+                    meter.ClosePort();
                     return null;
                 }
             }
             catch (Exception)
             {
+                if (meter != null)
+                {
+                    meter.ClosePort();
+                }
                 return null;
             }
         }
@@ -211,10 +218,16 @@ namespace SerialTestDevices
         public static void TestMeter()
         {
             FlukeMeter meter = FlukeMeter.CreateMeter("COM14", DMMType.Dmm289);
+            if (meter == null)
+            {
+                return;
+            }
 
             meter.QueryMeasurement();
 
             meter.Measure();
+
+            meter.ClosePort();
         }
     }
 }
