@@ -20,6 +20,10 @@ namespace UnitTests
         /// </summary>
         private readonly Action<UnitTestBase> _resultCallback;
         private Timer _echoTimeoutTimer;
+        /// <summary>
+        /// Set to 1 by the first of the reply, the timeout and StopTest; only that one reports.
+        /// </summary>
+        private int _finished;
 
         public EthernetEchoTest(SentryDataService dataService, Action<UnitTestBase> resultCallback)
             : base(TestNames.EthernetEchoTest, TimeSpan.FromSeconds(1), dataService, resultCallback)
@@ -45,6 +49,7 @@ namespace UnitTests
         public override void StartTest()
         {
             base.StartTest();
+            _finished = 0;
             Messenger.Default.Register<mvvmTestResponse>(this, HandleEchoResponse);
             // The timer is created before the request is sent, so a fast reply always finds it in
             // place. The 1000 ms matches the 1 s ExpectedRunTime.
@@ -55,15 +60,16 @@ namespace UnitTests
         public override void StopTest()
         {
             Messenger.Default.Unregister<mvvmTestResponse>(this, HandleEchoResponse);
+            Interlocked.Exchange(ref _finished, 1);
             base.StopTest();
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. It does not unregister the listener, so a late echo after
-        /// this still reaches HandleEchoResponse and calls the callback a second time.
+        /// Runs on a thread-pool thread. A late echo after this is ignored.
         /// </summary>
         private void HandleEchoTimeout()
         {
+            if (Interlocked.Exchange(ref _finished, 1) == 1) return;
             _echoTimeoutTimer.Dispose();
             Status = "Fail";
             Passed = false;
@@ -73,7 +79,8 @@ namespace UnitTests
         {
             TestResponse testResponse = mvvmResponse.Response;
 
-            // Stops the timeout before disposing it, so a reply and a timeout do not both report.
+            // Other tests' responses, and a reply after the timeout or a first reply, are ignored.
+            if (testResponse.Name != Name || Interlocked.Exchange(ref _finished, 1) == 1) return;
             _echoTimeoutTimer.Change(Timeout.Infinite, Timeout.Infinite);
             _echoTimeoutTimer.Dispose();
             // The match is exact and case-sensitive. Any difference, including an empty reply,

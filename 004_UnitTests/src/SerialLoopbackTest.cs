@@ -126,15 +126,14 @@ namespace UnitTests
             if (messageString != "")
             {
                 // Wrap the message in the proper format and send it back
-                var outputMessage = new byte[50];
+                var outputMessage = new byte[messageString.Length + 5];
                 // The frame is 0xF0, a 4-byte length in the machine's byte order (little-endian on
                 // x86) and then the ASCII text. For example, "ABC" gives 8 bytes: F0 03 00 00 00
                 // 41 42 43.
                 int messageLen = messageString.Length;
                 outputMessage[0] = 0xF0;
                 Array.Copy(BitConverter.GetBytes(messageLen), 0, outputMessage, 1, 4);
-                // The buffer is 50 bytes, so a message longer than 45 characters makes Array.Copy
-                // throw on this thread. Non-ASCII characters are sent as '?'.
+                // Non-ASCII characters are sent as '?'.
                 Array.Copy(Encoding.ASCII.GetBytes(messageString), 0, outputMessage, 5, messageLen);
                 _serialPort.Write(outputMessage, 0,
                                   messageLen + 5);

@@ -161,12 +161,13 @@ namespace UnitTests
 
 	    /// <summary>
 	    /// Shared listener for tests that take the device's verdict as given. It copies Status and
-	    /// Passed from the response and then fires the callback. It does not check the test name,
-	    /// so any registered test takes every mvvmTestResponse sent.
+	    /// Passed from the response and then fires the callback. Responses to other tests are
+	    /// ignored.
 	    /// </summary>
 	    protected void HandleTestResponse(mvvmTestResponse mvvmResponse)
 	    {
 	        TestResponse testResponse = mvvmResponse.Response;
+	        if (testResponse.Name != Name) return;
 
 	        Status = testResponse.Status;
 	        Passed = testResponse.Passed;
