@@ -35,8 +35,11 @@ namespace Tests
         public void AnEventChangeShowsInItsRow()
         {
             using (var host = new TabHost())
+            using (var other = new TabHost())
             {
                 var tab = host.Show(new UserControlEvents(host.Form, null, false));
+                // A second instance shares the rows.
+                var second = other.Show(new UserControlEvents(other.Form, null, false));
                 // The rows are shared by every instance; a disconnect empties them.
                 TabHost.Deliver(new mvvmConnectionMessage(null, ConnectedStatus.Disconnected));
 
@@ -51,6 +54,7 @@ namespace Tests
 
                 var grid = TabHost.Get<DataGridView>(tab, "dataGridViewEvents");
                 Assert.Equal(2, grid.Rows.Count);
+                Assert.True(tab.ConfigurationComplete && second.ConfigurationComplete);
                 Assert.Equal(new object[] { "ElectrometerRange", "", "", "" }, Row(grid, 0));
                 Assert.Equal(new object[] { "DoorOpen", Time, "Active", "Door opened" }, grid.Rows[1].Cells.Cast<DataGridViewCell>().Select(c => c.Value));
             }
@@ -60,7 +64,10 @@ namespace Tests
         public void AReadingShowsAndItsMinAndMaxAreRedOutsideTheLimits()
         {
             using (var host = new TabHost())
+            using (var other = new TabHost())
             {
+                // A second instance shares the rows.
+                var second = other.Show(new UserControlMeasurements(other.Form, false));
                 var tab = host.Show(new UserControlMeasurements(host.Form, false));
                 // The rows are shared by every instance; connecting empties them.
                 TabHost.Deliver(new mvvmConnectionMessage(null, ConnectedStatus.Connected));
@@ -78,6 +85,7 @@ namespace Tests
                 UserControlMeasurements.PerformMeasurementTests(true, limits);
 
                 var grid = TabHost.Get<DataGridView>(tab, "dataGridViewMeasurement");
+                Assert.Equal(new object[] { 2, true }, new object[] { grid.Rows.Count, tab.ConfigurationComplete && second.ConfigurationComplete });
                 var colours = new Dictionary<Point, Color>();
                 grid.CellFormatting += (s, e) => colours[new Point(e.ColumnIndex, e.RowIndex)] = e.CellStyle.BackColor;
                 Assert.Equal(Time, grid.Rows[0].Cells[1].Value);

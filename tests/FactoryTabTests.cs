@@ -27,6 +27,8 @@ namespace Tests
             using (var host = new TabHost())
             {
                 var tab = host.Show(new UserControlDiagnostics(unit.Service));
+                // A second list (a refresh or a reconnect) lists each test once.
+                TabHost.Deliver(new mvvmGetAllConfigurationsResponse(new List<Configuration>()));
                 TabHost.Deliver(new mvvmGetAllConfigurationsResponse(new List<Configuration>()));
                 var all = TabHost.Get<BindingList<UnitTestBase>>(tab, "_allTests");
                 using (var dialog = new FormSelectTests(all))
@@ -67,6 +69,8 @@ namespace Tests
             using (var host = new TabHost())
             {
                 var tab = host.Show(new UserControlHighVoltage(unit.Service));
+                // Before the configuration list there is nothing to send.
+                TabHost.Get<ToolStripMenuItem>(tab, "hVTestToolStripMenuItem").PerformClick();
                 TabHost.Deliver(new mvvmGetAllConfigurationsResponse(new List<Configuration>
                 {
                     new ScalarMeasurementConfiguration(ConfigurationDefinition.HighVoltage, UnitCategory.ElectricPotential, FormatType.Fixed) { UpdateIntervalSeconds = 60 }

@@ -36,14 +36,17 @@ namespace Tests
             Assert.Equal(new[] { min, max }, new[] { range.Minimum, range.Maximum });
         }
 
-        [Fact]
-        public void AMinimumFullScaleWidensASmallTwoSidedScale()
+        [Theory]
+        [InlineData(-1e-15, 2e-15, -1e-12, 1e-12)]
+        [InlineData(1e-15, 2e-15, 0, 1e-12)]
+        [InlineData(-2e-15, -1e-15, -1e-12, 0)]
+        public void AMinimumFullScaleWidensASmallScale(double low, double high, double min, double max)
         {
             var axis = YAxisScaled.CreateScaledYAxis(new ScatterGraph(), Current(FormatType.Log), 1e-12, Color.Red);
 
-            Range range = Scaled(axis, -1e-15, 2e-15);
+            Range range = Scaled(axis, low, high);
 
-            Assert.Equal(new[] { -1e-12, 1e-12 }, new[] { range.Minimum, range.Maximum });
+            Assert.Equal(new[] { min, max }, new[] { range.Minimum, range.Maximum });
         }
 
         [Fact]

@@ -95,6 +95,7 @@ namespace Tests
                 TabHost.Get<ToolStripButton>(tab, "toolStripButtonResetStats").PerformClick();
                 Event("ElectrometerRangeMode", "Zero");
                 Update(9.0);
+                Assert.Equal("Zero", TabHost.Get<ToolStripComboBox>(tab, "toolStripComboBoxRangeMode").SelectedItem);
 
                 Assert.Equal("18.000", TabHost.Text(tab, "toolStripTextBoxX10X1RatioAvg"));
                 Assert.Equal("2.000", TabHost.Text(x1, "toolStripTextBoxVStdDev"));
@@ -146,6 +147,14 @@ namespace Tests
                 Assert.Equal(Times.Select(t => 1 + 2.0 * t), TabHost.Get<ScatterPlot>(plot, "scatterPlotVoltage").GetYData());
                 Assert.True(TabHost.Get<ToolStripButton>(tab, "toolStripButtonSave").Enabled);
                 Assert.False(TabHost.Get<bool>(tab, "_expectingQueryResponse"));
+
+                // A waveform query without rows leaves nothing to save.
+                using (var dialogs = new ModalAnswerer())
+                {
+                    Retrieve(tab, "X10Waveform", Dataset("X10Waveform"));
+                    dialogs.WaitFor("No records found");
+                }
+                Assert.False(TabHost.Get<ToolStripButton>(tab, "toolStripButtonSave").Enabled);
 
                 Retrieve(tab, "BatteryStatus", Dataset("BatteryStatus", new[] { 12.3, 11.9 }.Select(volts =>
                     Serializers.Serializer(new SmartBatteryStatus { Voltage = volts, RelativeStateOfCharge = 80 })).ToArray()));

@@ -148,14 +148,15 @@ namespace UserControls
             {
                 var nRecords = 0;
                 // Save stays disabled unless the selected type is one of the two waveform
-                // configurations.
+                // configurations and records came back.
                 toolStripButtonSave.Enabled = false;
                 if (_selectedCompositeType == ConfigurationDefinition.X1Waveform.Name ||
                     _selectedCompositeType == ConfigurationDefinition.X10Waveform.Name)
                 {
-                    toolStripButtonSave.Enabled = true;
-                    // Each waveform response replaces the right panel with a new plot control.
+                    // Each waveform response replaces the right panel with a new plot control; the
+                    // one shown before is disposed.
                     _ucWaveform = new UserControlWaveform("", EventStates.SentryModeAmbient1X) {Dock = DockStyle.Fill};
+                    splitContainerLogComposites.Panel2.Controls.Cast<Control>().ToList().ForEach(shown => shown.Dispose());
                     splitContainerLogComposites.Panel2.Controls.Clear();
                     splitContainerLogComposites.Panel2.Controls.Add(_ucWaveform);
                     nRecords = DecodeWaveformList(ds);
@@ -165,6 +166,7 @@ namespace UserControls
                         // measurement before the user picks a row.
                         UpdateWaveformPlot((CompositeMeasurements[0] as WaveformMeasurement).Waveform);
                         _selectedMeasurement = CompositeMeasurements[0];
+                        toolStripButtonSave.Enabled = true;
                     }
                 }
                 else if (_selectedCompositeType == ConfigurationDefinition.BatteryStatus.Name)

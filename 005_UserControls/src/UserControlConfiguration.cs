@@ -49,6 +49,9 @@ namespace UserControls
         //saved cursor used to restore actual cursor after updating database
         Cursor _savedCursor;
 
+        //configurations not sent or not taken by the unit since a restore began
+        int _restoreFailures;
+
         /// <summary>
         /// The combo items are added only after _formLoaded is set, so setting SelectedIndex to 0
         /// at the end fires the selection handler and runs FilterList on the lists as they stand.
@@ -132,6 +135,10 @@ namespace UserControls
             if (msg.Response.Command == "SetConfiguration")
             {
                 DisplayWaitStatus(false);
+                if (!msg.Response.Status)
+                {
+                    _restoreFailures++;
+                }
                 if (msg.Response.Status && _selectedConfiguration!=null)
                 {
                     _selectedConfiguration.DateModified = DateTime.Now;
@@ -223,16 +230,29 @@ namespace UserControls
         private void SendAllConfigurationsUpdate(List<Configuration> configList)
         {
             DisplayWaitStatus(true);
+            _restoreFailures = 0;
             foreach (Configuration config in configList)
             {
-                _dataService.SetConfiguration(config);
+                if (!_dataService.SetConfiguration(config))
+                {
+                    _restoreFailures++;
+                }
                 // Paces the sends to the unit so they go out 50 ms apart.
                 Thread.Sleep(50);
              }
+            // Takes the unit's replies, which count the configurations it did not take.
+            Application.DoEvents();
 
             updateConfigrationDisplay();
             DisplayWaitStatus(false);
-            MessageBox.Show("Unit Configuration successfully restored...","Restore Configuration Complete",MessageBoxButtons.OK);
+            if (_restoreFailures > 0)
+            {
+                MessageBox.Show("Unit Configuration not fully restored: " + _restoreFailures + " of " + configList.Count + " configurations failed.", "Restore Configuration Error", MessageBoxButtons.OK);
+            }
+            else
+            {
+                MessageBox.Show("Unit Configuration successfully restored...","Restore Configuration Complete",MessageBoxButtons.OK);
+            }
         }
 
         /// Handle Sentry Messages

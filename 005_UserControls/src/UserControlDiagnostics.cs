@@ -78,7 +78,8 @@ namespace UserControls
 
         private void SetupTests()
         {
-            // Add all possible tests to this test list
+            // Add all possible tests to this test list, anew for each configuration list
+            _allTests.Clear();
             _allTests.Add(new EthernetEchoTest(_dataService, ResultCallback));
             _usbLoopbackTest = new SerialLoopbackTest("COM2:(USB-B)", "COM2:", _dataService, ResultCallback);
             _allTests.Add(_usbLoopbackTest);

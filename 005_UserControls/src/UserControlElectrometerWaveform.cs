@@ -598,6 +598,7 @@ namespace UserControls
             {
                 m_DataService.SetHighVoltageControl(frmHVControl.ControlMethod, frmHVControl.Setpoint, frmHVControl.Slope, 0d);
             }
+            frmHVControl.Dispose();
         }
 
         private void toolStripButtonYAxisX1_Click(object sender, EventArgs e)
@@ -605,6 +606,7 @@ namespace UserControls
             FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)(object)scatterPlotVoltageX1.YAxis);
 
             formYAxis.ShowDialog();
+            formYAxis.Dispose();
         }
 
         private void toolStripButtonYAxisX10_Click(object sender, EventArgs e)
@@ -612,6 +614,7 @@ namespace UserControls
             FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)(object)scatterPlotVoltageX10.YAxis);
 
             formYAxis.ShowDialog();
+            formYAxis.Dispose();
         }
 
         public void CopyDataToClipboard(ElectrometerWaveform waveform, string strGain)

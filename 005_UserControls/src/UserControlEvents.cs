@@ -51,6 +51,11 @@ namespace UserControls
 
         private void ParentFormClosing(object sender, FormClosingEventArgs e)
         {
+            // A closing window takes no more messages; a cancelled close keeps them.
+            if (!e.Cancel)
+            {
+                Messenger.Default.Unregister(this);
+            }
         }
 
         private void ProcessConnectionMessage(mvvmConnectionMessage msg)
@@ -146,9 +151,13 @@ namespace UserControls
                             continue;
                         }
 
+                        // The rows are shared, so a name another instance listed already is kept.
+                        if (EventDictionary.ContainsKey(config.Name))
+                        {
+                            continue;
+                        }
+
                         var evnt = new SentinelState(config.Name);
-                        // Add throws on a duplicate name, so each event name must appear only once
-                        // in the list.
                         EventDictionary.Add(evnt.Name, evnt);
                         s_EventBindingList.Add(evnt);
                     }

@@ -126,7 +126,11 @@ namespace UserControls
         private void SetHVUpdateInterval(int seconds)
         {
             // This edits the stored configuration and then sends it, so 1 gives an interval of
-            // 00:00:01. The configuration list must have arrived first, or _highVoltage is null.
+            // 00:00:01. Until the configuration list has brought it, nothing is sent.
+            if (_highVoltage == null)
+            {
+                return;
+            }
             _highVoltage.Configuration.UpdateIntervalSpan = TimeSpan.FromSeconds(seconds);
             _dataService.SetConfiguration(_highVoltage.Configuration);
         }
@@ -149,7 +153,7 @@ namespace UserControls
 
         private void saturationTestToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            _testType = TestType.HVTest;
+            _testType = TestType.SaturationTest;
             SetHVUpdateInterval(1); // 1 second
         }
 

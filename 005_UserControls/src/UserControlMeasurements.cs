@@ -52,6 +52,11 @@ namespace UserControls
 
         private void ParentFormClosing(object sender, FormClosingEventArgs e)
         {
+            // A closing window takes no more messages; a cancelled close keeps them.
+            if (!e.Cancel)
+            {
+                Messenger.Default.Unregister(this);
+            }
         }
 
         private void ProcessConnectionMessage(mvvmConnectionMessage msg)
@@ -101,11 +106,13 @@ namespace UserControls
                 {
                     if (cfg.FactoryUseOnly && !_factoryMode)
                         continue;
+                    // The rows are shared, so a name already listed, by another instance or by a
+                    // list queued before this one, is kept.
+                    if (MeasurementDictionary.ContainsKey(cfg.Name))
+                        continue;
                     // Any configuration whose Type is "ScalarMeasurement" must be a
                     // ScalarMeasurementConfiguration, or this cast throws.
                     ScalarMeasurement temp = new ScalarMeasurement((ScalarMeasurementConfiguration)cfg);
-                    // A repeated configuration name throws here, because Dictionary.Add rejects
-                    // duplicate keys.
                     MeasurementDictionary.Add(cfg.Name, temp);
                     MeasurementBindingList.Add(temp);
                 }
@@ -154,6 +161,7 @@ namespace UserControls
                 ScalarMeasurement temp = MeasurementDictionary[meas.Name];
                 temp.Time = meas.Time;
                 temp.Value = meas.Value;
+                temp.AlarmActive = meas.AlarmActive;
                 bindingSourceMeasurements.ResetBindings(false);
             }
         }

@@ -128,13 +128,12 @@ namespace UserControls
             }
             else
             {
-                setUpdateIntervalToolStripMenuItem.Text = "Cancel Updates";
                 Int32 updateInterval;
                 if (Int32.TryParse(toolStripTextBox1UpdateInterval.Text, out updateInterval))
                 {
-                    // An interval of 0 leaves the timer stopped. Text that does not parse leaves
-                    // it unchanged.
-                    if (updateInterval == 0)
+                    // An interval of 0 or less leaves the timer stopped. Text that does not parse
+                    // leaves it unchanged. The menu offers to cancel only while updates run.
+                    if (updateInterval <= 0)
                         timer1.Enabled = false;
                     else
                     {
@@ -142,6 +141,7 @@ namespace UserControls
                         // 5000.
                         timer1.Interval = updateInterval * 1000;
                         timer1.Enabled = true;
+                        setUpdateIntervalToolStripMenuItem.Text = "Cancel Updates";
                    }
                 }
             }

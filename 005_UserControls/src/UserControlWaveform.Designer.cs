@@ -28,6 +28,7 @@ namespace UserControls
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(UserControlWaveform));
             this.toolStripWaveform = new System.Windows.Forms.ToolStrip();
             this.toolStripButtonYAxisX10 = new System.Windows.Forms.ToolStripButton();
@@ -48,7 +49,7 @@ namespace UserControls
             this.toolStripLabel4 = new System.Windows.Forms.ToolStripLabel();
             this.toolStripTextBoxPointCount = new System.Windows.Forms.ToolStripTextBox();
             this.scatterGraph = new NationalInstruments.UI.WindowsForms.ScatterGraph();
-            this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip();
+            this.contextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.copyToolStripMenuItemCopyX1 = new System.Windows.Forms.ToolStripMenuItem();
             this.xyCursorStart = new NationalInstruments.UI.XYCursor();
             this.scatterPlotVoltage = new NationalInstruments.UI.ScatterPlot();

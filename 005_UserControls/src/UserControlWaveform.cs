@@ -103,8 +103,8 @@ namespace UserControls
 
         public void SetCursors(bool visible)
         {
-            xyCursorStart.Visible = true;
-            xyCursorEnd.Visible = true;
+            xyCursorStart.Visible = visible;
+            xyCursorEnd.Visible = visible;
 
             xyCursorStart.XPosition = Waveform.IntegrationStartTime;
             xyCursorEnd.XPosition = Waveform.IntegrationEndTime;
@@ -254,15 +254,16 @@ namespace UserControls
             double dV;
             double dT;
 
+            // Later minus earlier, whichever cursor is on the left.
             if (xyCursorStart.XPosition < xyCursorEnd.XPosition)
-            {
-                dV = xyCursorStart.YPosition - xyCursorEnd.YPosition;
-                dT = xyCursorStart.XPosition - xyCursorEnd.XPosition;
-            }
-            else
             {
                 dV = xyCursorEnd.YPosition - xyCursorStart.YPosition;
                 dT = xyCursorEnd.XPosition - xyCursorStart.XPosition;
+            }
+            else
+            {
+                dV = xyCursorStart.YPosition - xyCursorEnd.YPosition;
+                dT = xyCursorStart.XPosition - xyCursorEnd.XPosition;
             }
 
             // When the cursors share an X position, nothing is updated and the running statistics

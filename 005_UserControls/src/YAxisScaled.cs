@@ -299,27 +299,27 @@ namespace UserControls
                     {
                         if (negativeFullScale == 0)
                         {
-                            // positive scale
-                            SetRange(0.0, positiveFullScale);
-
                             // Ensure that y-axis is a minimum size.
                             if ((_minFullScale != Double.MaxValue) && (positiveFullScale < _minFullScale))
                             {
                                 positiveFullScale = _minFullScale;
                             }
+
+                            // positive scale
+                            SetRange(0.0, positiveFullScale);
                             var scaleFactor = GetScaleFactorAndUnits(positiveFullScale);
                             LabelTickMarks(scaleFactor, Range);
                         }
                         else
                         {
-                            // negative scale
-                            SetRange(negativeFullScale, 0.0);
-
                             // Ensure that y-axis is a minimum size.
                             if ((_minFullScale != Double.MaxValue) && (-negativeFullScale < _minFullScale))
                             {
                                 negativeFullScale = -_minFullScale;
                             }
+
+                            // negative scale
+                            SetRange(negativeFullScale, 0.0);
                             var scaleFactor = GetScaleFactorAndUnits(negativeFullScale);
                             LabelTickMarks(scaleFactor, Range);
                         }
