@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -177,8 +178,24 @@ namespace Tests
                     Click(menu[0]);
                     dialogs.WaitFor(menu[1]);
                     Pump(() => _unit.UnitLog.Contains(menu[2]), menu[2] + " not in the unit's log");
+                    Assert.Empty(Application.OpenForms.OfType<FormWaitMessage>());
+                }
+
+                // A copy the unit fails (it has no FTP folder) is reported as failed.
+                string ftp = Path.Combine(_unit.DataFolder, "FTP");
+                Directory.Move(ftp, ftp + ".away");
+                try
+                {
+                    Click("copyDatabaseFileToolStripMenuItem");
+                    dialogs.WaitFor("Copy Database file Failure");
+                }
+                finally
+                {
+                    Directory.Move(ftp + ".away", ftp);
                 }
             }
+            // A unit without configurations still opens the test data dialog.
+            new FormGenerateTestData(new List<Configuration>()).Dispose();
         }
 
         [Fact]
@@ -239,11 +256,64 @@ namespace Tests
                 dialogs.WaitFor("Unit Configuration successfully restored");
                 Assert.Equal(new[] { "Save Unit Configuration", "Configuration written successfully", "Restore Unit Configuration", "Unit Configuration successfully restored..." },
                              dialogs.Texts);
+
+                // A configuration the unit does not take is reported.
+                ((ScalarMeasurementConfiguration)saved.ConfigurationList.Single(c => c.Name == "GammaCurrent")).UpdateIntervalSeconds = 0;
+                File.WriteAllText(file, Serializers.Serializer(saved));
+                Click("restoreUnitConfigurationToolStripMenuItem");
+                dialogs.WaitFor("Unit Configuration not fully restored: 1 of " + saved.ConfigurationList.Count);
             }
 
             Unregister(Messenger.Default.Unregister);
             List<Configuration> back = Messages.Receive<mvvmGetAllConfigurationsResponse>(TabHost.Get<SentryDataService>(_form, "_dataService").GetAllConfigurations).ConfigurationList;
             Assert.Equal(77, ((ScalarMeasurementConfiguration)back.Single(c => c.Name == "GammaCurrent")).LoggingIntervalSeconds);
+        }
+
+        [Fact]
+        public void ReconnectAfterCloseRerunsTheStartUpChainOnce()
+        {
+            Start();
+            var measurements = (IList)typeof(FormElectometerTest).GetField("MeasurementList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            int count = measurements.Count;
+            using (var dialogs = new ModalAnswerer())
+            {
+                Click("closeUnitConnectionToolStripMenuItem");
+                dialogs.WaitFor("Connection with unit is closed.");
+                Click("reconnectWithUnitToolStripMenuItem");
+                Pump(() => TabHost.Get<bool>(_form, "_configurationComplete"), "the start-up chain did not run again");
+            }
+            Assert.True(count > 0);
+            Assert.Equal(count, measurements.Count);
+        }
+
+        [Fact]
+        public void DiscoveryFindsTheSerialUnitEachTimeTheDialogOpens()
+        {
+            bool ignoreIp = SentryDataService.IgnoreIpAddress;
+            SentryDataService.IgnoreIpAddress = true;
+            try
+            {
+                // Closed before its first probe, two seconds after it opens.
+                var first = new FormDiscovery(460800);
+                first.Show();
+                first.Close();
+
+                var again = new FormDiscovery(460800);
+                again.Show();
+                try
+                {
+                    var listed = TabHost.Get<BindingList<DiscoveredConnection>>(again, "BindingList");
+                    Pump(() => listed.Any(c => c.ConnectionName == _unit.SerialPortName), "the unit on " + _unit.SerialPortName + " was not found");
+                }
+                finally
+                {
+                    again.Close();
+                }
+            }
+            finally
+            {
+                SentryDataService.IgnoreIpAddress = ignoreIp;
+            }
         }
 
         [Theory]

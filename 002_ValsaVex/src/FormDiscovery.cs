@@ -16,8 +16,8 @@ namespace ValsaVex
         private readonly int _baudRate;
         private bool _formLoaded;
         /// <summary>
-        /// Static, so units found in one showing of the dialog stay listed, and ports stay
-        /// open-tracked, the next time it is opened.
+        /// Static, so units found in one showing of the dialog stay listed the next time it is
+        /// opened. The ports' services are closed and dropped when it closes.
         /// </summary>
         private static readonly BindingList<DiscoveredConnection> BindingList = new BindingList<DiscoveredConnection>();
         private static readonly List<DiscoveredConnection> ConnectionsToAdd = new List<DiscoveredConnection>();
@@ -153,7 +153,8 @@ namespace ValsaVex
             {
                 service.CloseDataService();
             }
-
+            SerialDataServiceList.Clear();
+            SerialDataServiceDictionary.Clear();
         }
 
 
@@ -166,7 +167,7 @@ namespace ValsaVex
             }
 
 
-            SentryDataService toRemove = null;
+            var toRemove = new List<SentryDataService>();
 
             foreach (var service in SerialDataServiceList)
             {
@@ -175,7 +176,7 @@ namespace ValsaVex
                 {
                     if (!service.SendDiscovery(service.ConnectionName))
                     {
-                        toRemove = service;
+                        toRemove.Add(service);
                     }
                 }
             }
@@ -183,9 +184,8 @@ namespace ValsaVex
             //Stop trying this serial port...the discovery failed so it probably isn't a unit
             if ( SerialDataServiceList != null && (SerialDataServiceList.Count > 0))
             {
-                // Remove(null) is a no-op when nothing failed. The service stays in the
-                // dictionary, so GetSerialPorts will not start that port again.
-                SerialDataServiceList.Remove(toRemove);
+                // Each failed port's service is closed and dropped until the dialog opens again.
+                toRemove.ForEach(service => RemoveSerialPortDataService(service.ConnectionName));
             }
         }
 
@@ -242,6 +242,7 @@ namespace ValsaVex
         private void FormDiscovery_FormClosing(object sender, FormClosingEventArgs e)
         {
             timer1.Enabled = false;
+            Messenger.Default.Unregister<DiscoveryResponse>(this);
             UdpDiscoveryClient.Close();
             CloseAllSerialPortDataServices();
         }

@@ -417,7 +417,11 @@ namespace ValsaVex
                 {
                     var split = e.Value.Split(':');
                     _ipAddress = split[0];
-                    _tcpPort = Convert.ToInt32(split[1]);
+                    // A port that is not a number counts as none given.
+                    if (!Int32.TryParse(split[1], out _tcpPort))
+                    {
+                        _tcpPort = -1;
+                    }
                 }
                 else
                 {
@@ -598,7 +602,7 @@ namespace ValsaVex
                 else if (msg.Response.Command == "CopyDatabaseFile")
                 {
                     CancelWaitStatus();
-                    MessageBox.Show("Copy Database file Successfully", "Information", MessageBoxButtons.OK);
+                    MessageBox.Show("Copy Database file Failure", "Information", MessageBoxButtons.OK);
                 }
                 else if (msg.Response.Command == "DeleteDatabaseRecords")
                 {
@@ -618,7 +622,7 @@ namespace ValsaVex
 
         /// <summary>
         /// These lists are static, so every instance of the form shares them. Only
-        /// ProcessGetAllConfigurations adds to them, and nothing here clears them.
+        /// ProcessGetAllConfigurations fills them, anew at each connection's startup chain.
         /// </summary>
         private readonly static List<Configuration> ConfigurationList = new List<Configuration>();
         private readonly static List<ScalarMeasurement> MeasurementList = new List<ScalarMeasurement>();
@@ -634,6 +638,9 @@ namespace ValsaVex
 
             if (!_configurationComplete)
             {
+                ConfigurationList.Clear();
+                MeasurementConfigurationList.Clear();
+                MeasurementList.Clear();
                 foreach (Configuration config in resp.ConfigurationList)
                 {
                     ConfigurationList.Add(config);
@@ -839,6 +846,8 @@ namespace ValsaVex
         private bool FtpFile(string filePath, string fileName, int ftpPort)
         {
             FormFtpProgress formFtpProgress = new FormFtpProgress();
+            FileStream fileStream = null;
+            Stream requestStream = null;
             try
             {
                 int bytesRead;
@@ -856,12 +865,12 @@ namespace ValsaVex
                 // success.
                 if (File.Exists(filePath))
                 {
-                    FileStream fileStream = File.OpenRead(filePath);
+                    fileStream = File.OpenRead(filePath);
 
                     // The file is sent in 256 KiB blocks. Example: after 512 KiB of a 2 MiB file,
                     // progress is 25.0 percent.
                     byte[] buffer = new byte[256 * 1024];
-                    Stream requestStream = request.GetRequestStream();
+                    requestStream = request.GetRequestStream();
 
                     formFtpProgress.Show();
 
@@ -897,6 +906,14 @@ namespace ValsaVex
                 formFtpProgress.Close();
                 MessageBox.Show("Failure to Upload the following file." + fileName);
                 SentryDebug.WriteLine("Failure to Upload the following file: " + fileName + " Error Msg:" + ex.Message);
+                if (fileStream != null)
+                {
+                    fileStream.Close();
+                }
+                if (requestStream != null)
+                {
+                    requestStream.Close();
+                }
             }
             return false;
         }
@@ -911,13 +928,14 @@ namespace ValsaVex
         private bool GetFtpFile(int ftpPort, string filePath, string fileName)
         {
             string ftpPathName = string.Format("ftp://{0}:{1}{2}", this._ipAddress, ftpPort.ToString(), filePath + fileName);
+            FileStream filestream = null;
             try
             {
  
                 string filePathToSave = Path.Combine(Application.UserAppDataPath, fileName);
 
                 // FileMode.Create overwrites any earlier copy in the user application data folder.
-                FileStream filestream = new FileStream(filePathToSave, FileMode.Create);
+                filestream = new FileStream(filePathToSave, FileMode.Create);
 
                 FtpWebRequest request = (FtpWebRequest) WebRequest.Create(ftpPathName);
 
@@ -953,6 +971,10 @@ namespace ValsaVex
                 string message = "Failure to Retrieve the following file: " + ftpPathName;
                 MessageBox.Show(message);
                 SentryDebug.WriteLine(message + " Error Msg:" + ex.Message);
+                if (filestream != null)
+                {
+                    filestream.Close();
+                }
             }
             return false;        
         }

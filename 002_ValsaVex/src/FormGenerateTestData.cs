@@ -46,8 +46,11 @@ namespace ValsaVex
         {
             this.InitializeComponent();
             this.ConfigurationList = configList;
-            // This runs before Load binds the filtered list, so an empty configList throws here.
-            this.comboBoxMeasurement.SelectedItem = configList[0];
+            // This runs before Load binds the filtered list. An empty configList has nothing to select.
+            if (configList.Count > 0)
+            {
+                this.comboBoxMeasurement.SelectedItem = configList[0];
+            }
         }
 
         private void buttonGenerate_Click(object sender, EventArgs e)
