@@ -273,7 +273,7 @@ namespace Tests
         public void ReconnectAfterCloseRerunsTheStartUpChainOnce()
         {
             Start();
-            var measurements = (IList)typeof(FormElectometerTest).GetField("MeasurementList", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var measurements = TabHost.Get<IList>(_form, "MeasurementList");
             int count = measurements.Count;
             using (var dialogs = new ModalAnswerer())
             {
