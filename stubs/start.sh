@@ -13,7 +13,7 @@ root=$PWD
 run=/tmp/valsavex-run
 mkdir -p "$run"
 stubs/serial/build.sh
-sed -i 's/value="255.255.255.255"/value="127.0.0.1"/' 002_ValsaVex/bin/Debug/ValsaVex.exe.config
+sed -i 's/value="255.255.255.255"/value="127.0.0.1"/' ValsaVex/bin/Debug/ValsaVex.exe.config
 pids=()
 trap 'kill "${pids[@]}" 2>/dev/null' EXIT
 stubs/serial/line.sh 5 "$run/unit-serial" & pids+=($!)
@@ -27,4 +27,4 @@ mono stubs/SentryUnit/bin/Debug/SentryUnit.exe --serial "$run/unit-serial" --loo
 sleep 2
 cd "$run"
 PATH="$root/stubs/bin:$PATH" LD_PRELOAD="$root/stubs/serial/modemlines.so" MONO_IOMAP=all \
-    mono "$root/002_ValsaVex/bin/Debug/ValsaVex.exe" "${@:-/ipaddress:127.0.0.1}"
+    mono "$root/ValsaVex/bin/Debug/ValsaVex.exe" "${@:-/ipaddress:127.0.0.1}"

@@ -1,4 +1,4 @@
-// The Fluke meter driver (003_SerialTestDevices) over a real serial line: a socat pty pair
+// The Fluke meter driver (SerialTestDevices) over a real serial line: a socat pty pair
 // (stubs/serial/line.sh) with the meter stand-in (stubs/fluke/flukemeter.py) on the far end.
 // Run the test process with LD_PRELOAD=stubs/serial/modemlines.so so Mono can open the pty.
 using System;
@@ -72,7 +72,7 @@ namespace Tests
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
             while (dir != null && !File.Exists(Path.Combine(dir.FullName, "ValsaVex.sln"))
-                   && !Directory.Exists(Path.Combine(dir.FullName, "001_GPIB")))
+                   && !Directory.Exists(Path.Combine(dir.FullName, "GPIB")))
                 dir = dir.Parent;
             if (dir == null) throw new DirectoryNotFoundException("repository root not found");
             return dir.FullName;

@@ -5,7 +5,7 @@ namespace Tests
 {
     public class GpibTests
     {
-        // The Keithley 263 table for serial 261, as in 001_GPIB/src/Keithley263.cs.
+        // The Keithley 263 table for serial 261, as in GPIB/Keithley263.cs.
         private static readonly double[] Measured261 = { -7.00e-14, -8.00e-14, -1.20e-13, -2.10e-13, -2.90e-13, -5.10e-13, -7.70e-13, -1.20e-12, -1.81e-12, -2.73e-12, -4.11e-12, -6.14e-12, -9.19e-12 };
         private static readonly double[] Output261 = { -1.20e-13, -1.30e-13, -1.70e-13, -2.50e-13, -3.70e-13, -5.50e-13, -8.20e-13, -1.23e-12, -1.85e-12, -2.77e-12, -4.15e-12, -6.23e-12, -9.34e-12 };
 

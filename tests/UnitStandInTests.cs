@@ -16,7 +16,7 @@ namespace Tests
 {
     /// <summary>
     /// The unit stand-in driven through the program's own code: SentryDataService, the Messenger
-    /// messages it sends, and the self-test classes of 004_UnitTests.
+    /// messages it sends, and the self-test classes of UnitTests.
     /// </summary>
     public class UnitStandInTests : IClassFixture<UnitStandInFixture>, IDisposable
     {

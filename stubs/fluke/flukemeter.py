@@ -1,6 +1,6 @@
 #!/usr/bin/python3
 # Stands in for a Fluke 289 (or 187/189) multimeter on an RS-232 line, as driven by
-# 003_SerialTestDevices/src/FlukeMeter.cs. Open the far end of a stubs/serial/line.sh line:
+# SerialTestDevices/FlukeMeter.cs. Open the far end of a stubs/serial/line.sh line:
 #   /usr/bin/python3 stubs/fluke/flukemeter.py /tmp/fluke_end --value 1.234 --model 289
 # Commands end in "\r"; each is acknowledged with "0\r" ("1\r" for an unknown one) and ID and QM
 # then send their data line: ID -> "FLUKE <model>,...", QM -> the reading in the model's format.
