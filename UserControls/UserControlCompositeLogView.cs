@@ -90,12 +90,10 @@ namespace UserControls
             var compCol = dataSet.Tables[0].Columns["CompositeValue"];
 
             BatteryMeasurement waveMeasurement;
-            string compValue;
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
                 waveMeasurement = new BatteryMeasurement{Time = row.Field<DateTime>(timeCol), Name = row.Field<string>(nameCol)};
-                compValue = row.Field<string>(compCol);
-                waveMeasurement.CompositeValue = compValue;
+                waveMeasurement.CompositeValue = row.Field<string>(compCol);
                 CompositeMeasurements.Add(waveMeasurement);
             }
             return CompositeMeasurements.Count;
@@ -111,12 +109,10 @@ namespace UserControls
             var compCol = dataSet.Tables[0].Columns["CompositeValue"];
 
             WaveformMeasurement waveMeasurement;
-            string compValue;
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
                 waveMeasurement = new WaveformMeasurement{Time = row.Field<DateTime>(timeCol), Name = row.Field<string>(nameCol)};
-                compValue = row.Field<string>(compCol);
-                waveMeasurement.CompositeValue = compValue;
+                waveMeasurement.CompositeValue = row.Field<string>(compCol);
                 CompositeMeasurements.Add(waveMeasurement);
             }
             return CompositeMeasurements.Count;

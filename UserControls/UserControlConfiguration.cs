@@ -358,8 +358,7 @@ namespace UserControls
                                                          DaqSerialNumber = unitInfo.DaqSerialNumber,
                                                          ElectrometerSerialNumber = unitInfo.ElectrometerSerialNumber
                                                      };
-                    String str = Serializers.Serializer<SavedConfiguration>(optimus);
-                    writer.Write(str);
+                    writer.Write(Serializers.Serializer<SavedConfiguration>(optimus));
                     MessageBox.Show("Configuration written successfully");
                 }
             }
@@ -388,10 +387,9 @@ namespace UserControls
                     using (var stream = new StreamReader(dialog.FileName))
                     {
                         //Handle deserialization:
-                        String str = stream.ReadToEnd();
                         // The loaded list replaces the local lists and is then sent to the unit
                         // entry by entry.
-                        SavedConfiguration optimus = Serializers.Deserialize<SavedConfiguration>(str);
+                        SavedConfiguration optimus = Serializers.Deserialize<SavedConfiguration>(stream.ReadToEnd());
 
                         //Send each configuration in the list to the unit
                         ProcessConfigurationList(optimus.ConfigurationList, true);

@@ -603,7 +603,7 @@ namespace UserControls
 
         private void toolStripButtonYAxisX1_Click(object sender, EventArgs e)
         {
-            FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)(object)scatterPlotVoltageX1.YAxis);
+            FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)scatterPlotVoltageX1.YAxis);
 
             formYAxis.ShowDialog();
             formYAxis.Dispose();
@@ -611,7 +611,7 @@ namespace UserControls
 
         private void toolStripButtonYAxisX10_Click(object sender, EventArgs e)
         {
-            FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)(object)scatterPlotVoltageX10.YAxis);
+            FormYAxisRange formYAxis = new FormYAxisRange((YAxisScaled)scatterPlotVoltageX10.YAxis);
 
             formYAxis.ShowDialog();
             formYAxis.Dispose();
@@ -632,10 +632,8 @@ namespace UserControls
                 clipText.AppendFormat("{0:0.0000}\t{1:0.0000}\t{2:0.0000e00}\n", waveform.SampleTime[iLoop], waveform.VoltageData[iLoop], waveform.CurrentData[iLoop]);
             }
 
-            string strClipBoard = clipText.ToString();
-
             // Clipboard access requires the calling thread to be STA.
-            Clipboard.SetText(strClipBoard, TextDataFormat.UnicodeText); 
+            Clipboard.SetText(clipText.ToString(), TextDataFormat.UnicodeText); 
         }
     }
 }

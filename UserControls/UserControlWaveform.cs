@@ -322,8 +322,7 @@ namespace UserControls
                 String fileName = "Electrometer" + _waveformName + "s_" + date + ".xml";
 
                 StreamWriter sw = new StreamWriter(folder + fileName);
-                String data = Serializers.Serializer<List<ElectrometerWaveform>>(_waveformList);
-                sw.Write(data);
+                sw.Write(Serializers.Serializer<List<ElectrometerWaveform>>(_waveformList));
                 sw.Close();
             }
             catch (Exception)
@@ -344,8 +343,7 @@ namespace UserControls
             {
                 buffer.AppendFormat("{0:0.0000}\t{1:0.0000}\t{2:0.0000e00}\n", Waveform.SampleTime[i], Waveform.VoltageData[i], Waveform.CurrentData[i]);
             }
-            string text = buffer.ToString();
-            Clipboard.SetText(text, TextDataFormat.UnicodeText);
+            Clipboard.SetText(buffer.ToString(), TextDataFormat.UnicodeText);
         }
 
         private void copyToolStripMenuItemCopyX1_Click(object sender, EventArgs e)

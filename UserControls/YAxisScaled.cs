@@ -15,12 +15,12 @@ namespace UserControls
         // Unit scale factors
         private static readonly double[] ScaleFactor = new []
             {
-                (double) 1e15, (double) 1e15, (double) 1e15, (double) 1e12, (double) 1e12, (double) 1e12,
+                1e15, 1e15, 1e15, 1e12, 1e12, 1e12,
 
-                (double) 1e09, (double) 1e09, (double) 1e09, (double) 1e06, (double) 1e06, (double) 1e06,
-                (double) 1000, (double) 1000, (double) 1000, (double) 1, (double) 1, (double) 1,
-                (double) .001, (double) .001, (double) .001, (double) 0.000001, (double) 0.000001, 0.000001,
-                (double) 1e-9, (double) 1e-9, (double) 1e-9
+                1e09, 1e09, 1e09, 1e06, 1e06, 1e06,
+                1000, 1000, 1000, 1, 1, 1,
+                .001, .001, .001, 0.000001, 0.000001, 0.000001,
+                1e-9, 1e-9, 1e-9
             };
 
         private static readonly string[] UnitFormatString = new []
@@ -170,11 +170,8 @@ namespace UserControls
             // Find maximum positive y value in range
             double maxValue = double.MinValue;
 
-            foreach (var y in x)
+            foreach (var yValue in x)
             {
-                // Each value is cast to double, so the data must hold values convertible to double
-                // or the cast throws.
-                var yValue = (double) y;
                 // Comparing with NaN through != is true for every value, NaN included, so this
                 // test passes every value through.
                 if (yValue != double.NaN)
@@ -215,9 +212,8 @@ namespace UserControls
             // Find minimum negative y value in range
             double maxValue = double.MaxValue;
 
-            foreach (var y in yData)
+            foreach (var yValue in yData)
             {
-                var yValue = (double) y;
                 if (yValue != double.NaN)
                 {
                     if (yValue < maxValue)
@@ -248,8 +244,7 @@ namespace UserControls
 
         void SetRange(double min, double max)
         {
-            var r = new Range(min, max);
-            Range = r;
+            Range = new Range(min, max);
         }
 
         public void Scale(ScatterPlot plot)

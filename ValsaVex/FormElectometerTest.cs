@@ -343,9 +343,7 @@ namespace ValsaVex
 
         private Tuple<SentryDataService, Exception> ConnectToUnitBySerial(string commPortName)
         {
-            Tuple<SentryDataService, Exception> rtn = SentryDataService.StartSerialPortDataService(commPortName, _defaultSerialBaudPort, _rtsControl);
-
-            return rtn;
+            return SentryDataService.StartSerialPortDataService(commPortName, _defaultSerialBaudPort, _rtsControl);
         }
 
         private Tuple<SentryDataService, Exception> ConnectToUnitBySocket(string ipAddress, int port, bool waitForConnection)
