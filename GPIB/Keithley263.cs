@@ -70,8 +70,8 @@ namespace GPIB
 			{
 				// Example: amps = -1e-12 gives 1.711e-8 * 1e12^0.672, which is about 1.98 percent.
 				// The result is then about -9.80e-13.
-				double percentLowe = 1.711e-08*Math.Pow(-amps, -0.672);
-				return amps*(1-(percentLowe/100));
+				double percentLower = 1.711e-08*Math.Pow(-amps, -0.672);
+				return amps*(1-(percentLower/100));
 			}
 			else
 				return amps;

@@ -94,12 +94,12 @@ namespace SerialTestDevices
             }
 
             // Must be one of the 80 series.
-            int spaceIndex = resp.IndexOf(",");
+            int firstCommaIndex = resp.IndexOf(",");
             // The value runs from just after the first comma up to the first space, so a reply
             // shaped as "BLOL: 0885,Out" would yield the text between them.
             int firstSpaceIndex = resp.IndexOf(" ");
 
-            String valueStr = resp.Substring(spaceIndex + 1, firstSpaceIndex - spaceIndex - 1);
+            String valueStr = resp.Substring(firstCommaIndex + 1, firstSpaceIndex - firstCommaIndex - 1);
 
             return Double.Parse(valueStr);
         }

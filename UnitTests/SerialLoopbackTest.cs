@@ -131,7 +131,7 @@ namespace UnitTests
                 // x86) and then the ASCII text. For example, "ABC" gives 8 bytes: F0 03 00 00 00
                 // 41 42 43.
                 int messageLen = messageString.Length;
-                outputMessage[0] = 0xF0;
+                outputMessage[0] = MessageFraming.StartByte;
                 Array.Copy(BitConverter.GetBytes(messageLen), 0, outputMessage, 1, 4);
                 // Non-ASCII characters are sent as '?'.
                 Array.Copy(Encoding.ASCII.GetBytes(messageString), 0, outputMessage, 5, messageLen);

@@ -34,10 +34,10 @@ namespace UserControls
                 // A single value gives 0 rather than a spread.
                 if (m_Count > 1)
                 {
-                    double d1 = Average;
+                    double average = Average;
                     // Population deviation from the running sums: values 2 and 4 give 20/2 - 3*3 =
                     // 1, so 1.
-                    return Math.Sqrt((m_Accumulator2 / m_Count) - (d1 * d1));
+                    return Math.Sqrt((m_Accumulator2 / m_Count) - (average * average));
                 }
                 return 0;
             }

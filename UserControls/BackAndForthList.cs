@@ -5,8 +5,8 @@ namespace UserControls
 	{
 		#region Data members
 
-		private int _current = new int();
-		private bool _wasLast = new bool();
+		private int _current;
+		private bool _wasLast;
 
 		#endregion //Data members
 

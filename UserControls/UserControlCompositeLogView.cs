@@ -89,12 +89,12 @@ namespace UserControls
             var nameCol = dataSet.Tables[0].Columns["Name"];
             var compCol = dataSet.Tables[0].Columns["CompositeValue"];
 
-            BatteryMeasurement waveMeasurement;
+            BatteryMeasurement batteryMeasurement;
             foreach (DataRow row in dataSet.Tables[0].Rows)
             {
-                waveMeasurement = new BatteryMeasurement{Time = row.Field<DateTime>(timeCol), Name = row.Field<string>(nameCol)};
-                waveMeasurement.CompositeValue = row.Field<string>(compCol);
-                CompositeMeasurements.Add(waveMeasurement);
+                batteryMeasurement = new BatteryMeasurement{Time = row.Field<DateTime>(timeCol), Name = row.Field<string>(nameCol)};
+                batteryMeasurement.CompositeValue = row.Field<string>(compCol);
+                CompositeMeasurements.Add(batteryMeasurement);
             }
             return CompositeMeasurements.Count;
         }

@@ -351,14 +351,14 @@ namespace UserControls
                 using (StreamWriter writer = new StreamWriter(dlg.FileName))
                 {
                     //Wrap up the configurationlist, along with some extra stuff in the SavedConfiguration class
-                    SavedConfiguration optimus = new SavedConfiguration(ConfigurationList)
+                    SavedConfiguration savedConfiguration = new SavedConfiguration(ConfigurationList)
                                                      {
                                                          UnitSerialNumber = unitInfo.UnitSerialNumber,
                                                          FirmwareRevision = unitInfo.FirmwareRevision,
                                                          DaqSerialNumber = unitInfo.DaqSerialNumber,
                                                          ElectrometerSerialNumber = unitInfo.ElectrometerSerialNumber
                                                      };
-                    writer.Write(Serializers.Serializer<SavedConfiguration>(optimus));
+                    writer.Write(Serializers.Serializer<SavedConfiguration>(savedConfiguration));
                     MessageBox.Show("Configuration written successfully");
                 }
             }
@@ -389,10 +389,10 @@ namespace UserControls
                         //Handle deserialization:
                         // The loaded list replaces the local lists and is then sent to the unit
                         // entry by entry.
-                        SavedConfiguration optimus = Serializers.Deserialize<SavedConfiguration>(stream.ReadToEnd());
+                        SavedConfiguration savedConfiguration = Serializers.Deserialize<SavedConfiguration>(stream.ReadToEnd());
 
                         //Send each configuration in the list to the unit
-                        ProcessConfigurationList(optimus.ConfigurationList, true);
+                        ProcessConfigurationList(savedConfiguration.ConfigurationList, true);
                     }
                     // Returning here skips the error messages below. A failed read shows the
                     // exception text first, then the general error.

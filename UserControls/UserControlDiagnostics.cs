@@ -54,19 +54,19 @@ namespace UserControls
 
             // A port's configuration is kept only when DisplayEnabled is set. Null means
             // SetupTests offers no loopback test for that port.
-            foreach (var v in resp.ConfigurationList)
+            foreach (var configuration in resp.ConfigurationList)
             {
-                if (v.Name == "COM4:") // usb-A
+                if (configuration.Name == "COM4:") // usb-A
                 {
-                    _com4Config = (SerialPortConfiguration)v;
+                    _com4Config = (SerialPortConfiguration)configuration;
                     if (!_com4Config.DisplayEnabled)
                     {
                         _com4Config = null;
                     }
                 }
-                else if (v.Name == "COM1:") // usb-A
+                else if (configuration.Name == "COM1:") // usb-A
                 {
-                    _com1Config = (SerialPortConfiguration)v;
+                    _com1Config = (SerialPortConfiguration)configuration;
                     if (!_com1Config.DisplayEnabled)
                     {
                         _com1Config = null;
@@ -146,11 +146,11 @@ namespace UserControls
                 // and C with 2 iterations give A B C A B C, six runs.
                 for (int j = 0; j < _numberOfTestIterations; j++)
                 {
-                    foreach (var v in _allTests)
+                    foreach (var test in _allTests)
                     {
-                        if (v.Enabled)
+                        if (test.Enabled)
                         {
-                            _testsToRun.Add(v);
+                            _testsToRun.Add(test);
                         }
                     }
                 }
@@ -190,11 +190,11 @@ namespace UserControls
 
         private bool ListContainsUsbLoopbackTest()
         {
-            foreach (var v in _testsToRun)
+            foreach (var test in _testsToRun)
             {
                 // Matches by Name, so a clone of the loopback test is found as well as the
                 // instance itself.
-                if (v.Name == _usbLoopbackTest.Name)
+                if (test.Name == _usbLoopbackTest.Name)
                 {
                     return true;
                 }

@@ -99,11 +99,11 @@ namespace UserControls
             // factory mode.
             if (EventDictionary.ContainsKey(evnt.Name))
             {
-                var e = EventDictionary[evnt.Name];
-                e.Time = evnt.Time;
-                e.CurrentState = evnt.CurrentState;
-                e.PriorState = evnt.PriorState;
-                e.Comment = evnt.Comment;
+                var shownState = EventDictionary[evnt.Name];
+                shownState.Time = evnt.Time;
+                shownState.CurrentState = evnt.CurrentState;
+                shownState.PriorState = evnt.PriorState;
+                shownState.Comment = evnt.Comment;
                 // Edits go through the dictionary rather than the list, so the grid is told to
                 // re-read every row.
                 bindingSourceEvents.ResetBindings(false);
@@ -201,19 +201,19 @@ namespace UserControls
         {
             var colIndex = e.ColumnIndex;
             var row = dataGridViewEvents.Rows[e.RowIndex];
-            var sc = (SentinelState)row.DataBoundItem;
+            var state = (SentinelState)row.DataBoundItem;
             // The indexes follow the designer column order, where 1 is Time and 2 is State. Both
             // stay blank until a real time arrives.
             if (colIndex == 1)
             {
-                if (sc.Time < MinDateTime)
+                if (state.Time < MinDateTime)
                 {
                     e.Value = "";
                 }
             }
             else if (colIndex == 2)
             {
-                if (sc.Time < MinDateTime)
+                if (state.Time < MinDateTime)
                 {
                     e.Value = "";
                 }

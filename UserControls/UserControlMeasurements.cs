@@ -112,9 +112,9 @@ namespace UserControls
                         continue;
                     // Any configuration whose Type is "ScalarMeasurement" must be a
                     // ScalarMeasurementConfiguration, or this cast throws.
-                    ScalarMeasurement temp = new ScalarMeasurement((ScalarMeasurementConfiguration)cfg);
-                    MeasurementDictionary.Add(cfg.Name, temp);
-                    MeasurementBindingList.Add(temp);
+                    ScalarMeasurement measurement = new ScalarMeasurement((ScalarMeasurementConfiguration)cfg);
+                    MeasurementDictionary.Add(cfg.Name, measurement);
+                    MeasurementBindingList.Add(measurement);
                 }
             }
             ConfigurationComplete = true;
@@ -158,10 +158,10 @@ namespace UserControls
             {
                 if (!MeasurementDictionary.ContainsKey(meas.Name))
                     continue;
-                ScalarMeasurement temp = MeasurementDictionary[meas.Name];
-                temp.Time = meas.Time;
-                temp.Value = meas.Value;
-                temp.AlarmActive = meas.AlarmActive;
+                ScalarMeasurement measurement = MeasurementDictionary[meas.Name];
+                measurement.Time = meas.Time;
+                measurement.Value = meas.Value;
+                measurement.AlarmActive = meas.AlarmActive;
                 bindingSourceMeasurements.ResetBindings(false);
             }
         }
@@ -188,10 +188,10 @@ namespace UserControls
                 {
                     if (MeasurementDictionary.ContainsKey(lim.Name))
                     {
-                        ScalarMeasurement temp = MeasurementDictionary[lim.Name];
-                        temp.MinLimit = lim.Min;
-                        temp.MaxLimit = lim.Max;
-                        temp.LimitsEnabled = lim.Enabled;
+                        ScalarMeasurement measurement = MeasurementDictionary[lim.Name];
+                        measurement.MinLimit = lim.Min;
+                        measurement.MaxLimit = lim.Max;
+                        measurement.LimitsEnabled = lim.Enabled;
                     }
                 }
             }

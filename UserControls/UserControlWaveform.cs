@@ -126,7 +126,7 @@ namespace UserControls
             Waveform.CurrentData[0] = 0;
 
             // Range is static, so every instance of this control uses the same capacitance choice.
-            double c = Range == AcquisitionRangeState.RangeLow ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
+            double capacitance = Range == AcquisitionRangeState.RangeLow ? ElectrometerState.LowRangeCapacitance : ElectrometerState.HighRangeCapacitance;
 
             // Starts at 1 because each point differences against the one before it. Index 0 was
             // set to zero above.
@@ -150,7 +150,7 @@ namespace UserControls
 
                     // current = dVdT * capacitance
 
-                    Waveform.CurrentData[i] = dVdT * c;
+                    Waveform.CurrentData[i] = dVdT * capacitance;
 
                     // save maximum non linear part of current for post analysis
                     if (Waveform.CurrentData[i] < Waveform.MaxCurrent)

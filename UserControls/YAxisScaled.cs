@@ -162,15 +162,15 @@ namespace UserControls
         double ComputePositiveFullScale(ScatterPlot plot)
         {
             // Compute y-scale factors
-            var x = plot.GetYData();
-            if (x.Length == 0)
+            var yData = plot.GetYData();
+            if (yData.Length == 0)
             {
                 return (0.0);
             }
             // Find maximum positive y value in range
             double maxValue = double.MinValue;
 
-            foreach (var yValue in x)
+            foreach (var yValue in yData)
             {
                 // Comparing with NaN through != is true for every value, NaN included, so this
                 // test passes every value through.
@@ -210,27 +210,27 @@ namespace UserControls
                 return (0.0);
             }
             // Find minimum negative y value in range
-            double maxValue = double.MaxValue;
+            double minValue = double.MaxValue;
 
             foreach (var yValue in yData)
             {
                 if (yValue != double.NaN)
                 {
-                    if (yValue < maxValue)
+                    if (yValue < minValue)
                     {
-                        maxValue = yValue;
+                        minValue = yValue;
                     }
                 }
             }
 
-            if (maxValue >= 0.0)
+            if (minValue >= 0.0)
             {
                 return (0.0);
             }
 
             // The decade is taken from the absolute value, so -0.004 lands at decade -3 just as
             // 0.004 does.
-            var decade = (int) GetRoundedDecade(maxValue) + 15;
+            var decade = (int) GetRoundedDecade(minValue) + 15;
             if (decade >= ScaleFactor.Length)
             {
                 decade = ScaleFactor.Length - 1;
@@ -239,7 +239,7 @@ namespace UserControls
 
             // The search works on the magnitude and the sign is restored, e.g. a minimum of -37
             // with factor 1 gives -50.
-            return -GetFullScale(-maxValue, scaleFactor);
+            return -GetFullScale(-minValue, scaleFactor);
         }
 
         void SetRange(double min, double max)

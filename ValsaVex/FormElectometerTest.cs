@@ -44,7 +44,7 @@ namespace ValsaVex
         /// This baud rate is used both for discovery and for serial connections, and the /baud
         /// switch can override it.
         /// </summary>
-        private int _defaultSerialBaudPort = 460800;
+        private int _defaultSerialBaudRate = 460800;
         private FormWaitMessage _waitMessage;
         private Cursor _savedCursor;
         private int _generateTestMeasurementsIndex;
@@ -206,7 +206,7 @@ namespace ValsaVex
                 }
                 else
                 {
-                    FormDiscovery formDiscovery = new FormDiscovery(_defaultSerialBaudPort);
+                    FormDiscovery formDiscovery = new FormDiscovery(_defaultSerialBaudRate);
                     if (formDiscovery.ShowDialog() == DialogResult.OK)
                     {
                         _currentConnection = formDiscovery.SelectedConnections[0];
@@ -343,7 +343,7 @@ namespace ValsaVex
 
         private Tuple<SentryDataService, Exception> ConnectToUnitBySerial(string commPortName)
         {
-            return SentryDataService.StartSerialPortDataService(commPortName, _defaultSerialBaudPort, _rtsControl);
+            return SentryDataService.StartSerialPortDataService(commPortName, _defaultSerialBaudRate, _rtsControl);
         }
 
         private Tuple<SentryDataService, Exception> ConnectToUnitBySocket(string ipAddress, int port, bool waitForConnection)
@@ -456,7 +456,7 @@ namespace ValsaVex
         {
             // Int32.TryParse sets its out argument to 0 when parsing fails, so an unparsable /baud
             // value leaves the baud rate at 0.
-            Int32.TryParse(args.Value, out _defaultSerialBaudPort);
+            Int32.TryParse(args.Value, out _defaultSerialBaudRate);
         }
 
         /// <summary>
@@ -1441,12 +1441,12 @@ namespace ValsaVex
             try
             {
 
-                FormDebugLog formUploadApplication = new FormDebugLog(this._ipAddress, file);
-                DialogResult dr = formUploadApplication.ShowDialog();
+                FormDebugLog formDebugLog = new FormDebugLog(this._ipAddress, file);
+                DialogResult dr = formDebugLog.ShowDialog();
 
                 if (dr == DialogResult.OK)
                 {
-                    this.GetFtpFile(formUploadApplication.Port, path, file);
+                    this.GetFtpFile(formDebugLog.Port, path, file);
                 }
             }
             catch (Exception ex)

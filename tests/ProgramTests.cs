@@ -113,7 +113,7 @@ namespace Tests
                 using (FormElectometerTest user = Construct("/ipaddress:127.0.0.1:5000", "/edithpic", "/flukecom:com7", "/KEITHLEY", "/rts", "/baud:115200", "/nosuch"))
                 using (FormElectometerTest factory = Construct("/internal"))
                 {
-                    string[] fields = { "_ipAddressCommandLinePresent", "_ipAddress", "_tcpPort", "_hpicEditAllowMode", "_rtsControl", "_defaultSerialBaudPort", "_factoryMode" };
+                    string[] fields = { "_ipAddressCommandLinePresent", "_ipAddress", "_tcpPort", "_hpicEditAllowMode", "_rtsControl", "_defaultSerialBaudRate", "_factoryMode" };
                     Assert.Equal(new object[] { true, "127.0.0.1", 5000, true, true, 115200, false }, fields.Select(f => TabHost.Get<object>(user, f)));
                     Assert.Equal(new object[] { false, "", -1, false, false, 460800, true }, fields.Select(f => TabHost.Get<object>(factory, f)));
                     Assert.Equal(new object[] { "COM7", true }, new object[] { UserControlElectrometerTest.FlukeComPortName, UserControlElectrometerTest.KeithleyConnected });
