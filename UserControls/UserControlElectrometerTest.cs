@@ -24,10 +24,10 @@ namespace UserControls
         private readonly BackAndForthList<object> _steps = new BackAndForthList<object>();
         private readonly Accumulator _accumulator = new Accumulator();
         private TestState _state = TestState.Idle;
-        private double _input;
+        private double _inputCurrent;
         private int _step;
-        private int _readings;
-        private int _readingCount;
+        private int _readingsTaken;
+        private int _readingsPerStep;
         private string _gain;
         private string _range;
 
@@ -69,7 +69,7 @@ namespace UserControls
         private void toolStripButtonStart_Click(object sender, EventArgs e)
         {
             double settle;
-            if (!double.TryParse(toolStripTextBoxSettle.Text, out settle) || settle < 0.001 || !int.TryParse(toolStripTextBoxReadings.Text, out _readingCount) || _readingCount < 1)
+            if (!double.TryParse(toolStripTextBoxSettle.Text, out settle) || settle < 0.001 || !int.TryParse(toolStripTextBoxReadings.Text, out _readingsPerStep) || _readingsPerStep < 1)
             {
                 MessageBox.Show("Invalid settle time or number of readings");
                 return;
@@ -111,7 +111,7 @@ namespace UserControls
 
         private void StartStep()
         {
-            _input = (double)_steps.Current;
+            _inputCurrent = (double)_steps.Current;
             _step++;
             if (KeithleyConnected)
             {
@@ -123,8 +123,8 @@ namespace UserControls
                     return;
                 }
                 // 0 A is sent as is: the spline would extrapolate it to a small positive current.
-                k263.OutputCurrent(Keithley263.ApplyCorrection && _input != 0 ? Keithley263.AdjustedValueSpline(_input) : _input);
-                Messenger.Default.Send(new InputCurrentChangedMessage(_input));
+                k263.OutputCurrent(Keithley263.ApplyCorrection && _inputCurrent != 0 ? Keithley263.AdjustedValueSpline(_inputCurrent) : _inputCurrent);
+                Messenger.Default.Send(new InputCurrentChangedMessage(_inputCurrent));
             }
             SetState(TestState.WaitingToSettle);
             settleTimer.Start();
@@ -134,7 +134,7 @@ namespace UserControls
         {
             settleTimer.Stop();
             _accumulator.StartIntegrator();
-            _readings = 0;
+            _readingsTaken = 0;
             SetState(TestState.Averaging);
         }
 
@@ -154,23 +154,23 @@ namespace UserControls
                 return;
             }
             _accumulator.Add(msg.Measurement.Value);
-            if (++_readings < _readingCount)
+            if (++_readingsTaken < _readingsPerStep)
             {
                 return;
             }
 
             TestRecord record = new TestRecord();
             record.Time = DateTime.Now;
-            record.InputCurrent = _input;
+            record.InputCurrent = _inputCurrent;
             record.MeasuredCurrent = _accumulator.Average;
             // No error at 0 A (leakage): the row shows the measured current alone.
-            if (_input != 0)
+            if (_inputCurrent != 0)
             {
-                record.PercentError = (record.MeasuredCurrent - _input) / _input * 100;
+                record.PercentError = (record.MeasuredCurrent - _inputCurrent) / _inputCurrent * 100;
             }
             record.Gain = _gain;
             record.Range = _range;
-            dataGridViewResults.Rows.Add(record.Time, record.InputCurrent, record.MeasuredCurrent, _input != 0 ? (object)record.PercentError : null, record.Gain, record.Range, _meter != null ? (object)_meter.Measure() : null);
+            dataGridViewResults.Rows.Add(record.Time, record.InputCurrent, record.MeasuredCurrent, _inputCurrent != 0 ? (object)record.PercentError : null, record.Gain, record.Range, _meter != null ? (object)_meter.Measure() : null);
             dataGridViewResults.FirstDisplayedScrollingRowIndex = dataGridViewResults.Rows.Count - 1;
 
             if (_steps.WasLast)

@@ -28,7 +28,7 @@ namespace Tests
             }
             Port = "/dev/ttyUSB_COM" + n;
             End = Path.Combine(Path.GetTempPath(), "fluke_end_" + Process.GetCurrentProcess().Id + "_" + n);
-            socat = Run("/bin/sh", Q(FlukeLines.Stub("serial/line.sh")) + " " + n + " " + Q(End));
+            socat = Run("/bin/sh", Quote(FlukeLines.Stub("serial/line.sh")) + " " + n + " " + Quote(End));
             for (int i = 0; i < 100 && !(File.Exists(Port) && File.Exists(End)); i++) Thread.Sleep(50);
         }
 
@@ -38,7 +38,7 @@ namespace Tests
             farEnd = Run("/usr/bin/python3", pythonArgs);
         }
 
-        public static string Q(string s) { return "\"" + s + "\""; }
+        public static string Quote(string text) { return "\"" + text + "\""; }
 
         public static Process Run(string file, string args)
         {
@@ -81,7 +81,7 @@ namespace Tests
         public FlukeLines()
         {
             if (!File.Exists(Stub("serial/modemlines.so")))
-                SerialLine.Run("/bin/sh", SerialLine.Q(Stub("serial/build.sh"))).WaitForExit();
+                SerialLine.Run("/bin/sh", SerialLine.Quote(Stub("serial/build.sh"))).WaitForExit();
             Meter289 = StartMeter("1.234", "289");
             Meter187 = StartMeter("-0.5678", "187");
         }
@@ -89,7 +89,7 @@ namespace Tests
         static SerialLine StartMeter(string value, string model)
         {
             var line = new SerialLine();
-            line.StartFarEnd(SerialLine.Q(Stub("fluke/flukemeter.py")) + " " + SerialLine.Q(line.End)
+            line.StartFarEnd(SerialLine.Quote(Stub("fluke/flukemeter.py")) + " " + SerialLine.Quote(line.End)
                              + " --value " + value + " --model " + model);
             return line;
         }
@@ -158,7 +158,7 @@ namespace Tests
                 // Far end answers any command with an acknowledgement and another maker's ID.
                 line.StartFarEnd("-c \"import os,sys; fd = os.open(sys.argv[1], os.O_RDWR | os.O_NOCTTY); "
                                  + "os.read(fd, 64); os.write(fd, b'0\\rMETEX M-3850,V1.0,123\\r'); os.read(fd, 64)\" "
-                                 + SerialLine.Q(line.End));
+                                 + SerialLine.Quote(line.End));
                 Assert.Null(FlukeMeter.CreateMeter(line.Port, DMMType.Dmm289));
                 // The port is closed again: no descriptor of this process is left on the line.
                 string pty = Shell("readlink -f " + line.Port).Trim();

@@ -460,11 +460,11 @@ namespace Model.DataService
         /// </summary>
         private class SerialReadStream : Stream
         {
-            private readonly Stream _port;
+            private readonly Stream _portStream;
 
-            public SerialReadStream(Stream port)
+            public SerialReadStream(Stream portStream)
             {
-                _port = port;
+                _portStream = portStream;
             }
 
             public volatile bool Stopping;
@@ -475,7 +475,7 @@ namespace Model.DataService
                 {
                     try
                     {
-                        return _port.Read(buffer, offset, count);
+                        return _portStream.Read(buffer, offset, count);
                     }
                     catch (TimeoutException)
                     {
@@ -487,8 +487,8 @@ namespace Model.DataService
                 }
             }
 
-            public override void Write(byte[] buffer, int offset, int count) { _port.Write(buffer, offset, count); }
-            public override void Flush() { _port.Flush(); }
+            public override void Write(byte[] buffer, int offset, int count) { _portStream.Write(buffer, offset, count); }
+            public override void Flush() { _portStream.Flush(); }
             public override bool CanRead { get { return true; } }
             public override bool CanWrite { get { return true; } }
             public override bool CanSeek { get { return false; } }

@@ -153,7 +153,7 @@ namespace SentryUnit
                 }
             }
 
-            var send = Stopwatch.StartNew();
+            var sendWatch = Stopwatch.StartNew();
             foreach (ScalarMeasurement update in updates)
             {
                 Broadcast(new CommandMessage { Command = "ScalarMeasurement", Status = true, Measurements = new List<ScalarMeasurement> { update } });
@@ -163,7 +163,7 @@ namespace SentryUnit
                 Broadcast(composite);
             }
             PublishEvents(raised);
-            Performance.Record(ConfigurationDefinition.NotifyThreadExecutionTime.Name, send.Elapsed.TotalMilliseconds);
+            Performance.Record(ConfigurationDefinition.NotifyThreadExecutionTime.Name, sendWatch.Elapsed.TotalMilliseconds);
 
             if (rows.Count > 0)
             {
@@ -175,9 +175,9 @@ namespace SentryUnit
                 _database.InsertComposite(composite.Composite.Time, ConfigurationIdOf(composite.Composite.Name), composite.Composite.CompositeValue);
             }
 
-            var led = Stopwatch.StartNew();
+            var ledWatch = Stopwatch.StartNew();
             UpdateLed(real);
-            Performance.Record(ConfigurationDefinition.LEDThreadExecutionTime.Name, led.Elapsed.TotalMilliseconds);
+            Performance.Record(ConfigurationDefinition.LEDThreadExecutionTime.Name, ledWatch.Elapsed.TotalMilliseconds);
         }
 
         /// <summary>

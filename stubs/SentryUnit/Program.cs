@@ -166,14 +166,14 @@ namespace SentryUnit
 
             try
             {
-                string data = Path.GetFullPath(options.DataFolder);
-                Directory.CreateDirectory(Path.Combine(data, "FTP"));
-                UnitLog.Open(Path.Combine(data, "LOG"));
-                AppendLine(Path.Combine(data, Path.Combine("LOG", "Watchdog.log")), "Watchdog started; unit firmware is running");
-                AppendLine(Path.Combine(data, Path.Combine("LOG", "Ftp.log")), "FTP log opened; files are served from " + data);
+                string dataFolder = Path.GetFullPath(options.DataFolder);
+                Directory.CreateDirectory(Path.Combine(dataFolder, "FTP"));
+                UnitLog.Open(Path.Combine(dataFolder, "LOG"));
+                AppendLine(Path.Combine(dataFolder, Path.Combine("LOG", "Watchdog.log")), "Watchdog started; unit firmware is running");
+                AppendLine(Path.Combine(dataFolder, Path.Combine("LOG", "Ftp.log")), "FTP log opened; files are served from " + dataFolder);
 
-                var state = new UnitState(options, data);
-                var database = new UnitDatabase(Path.Combine(data, "Sentry.sqlite"), state.Configurations);
+                var state = new UnitState(options, dataFolder);
+                var database = new UnitDatabase(Path.Combine(dataFolder, "Sentry.sqlite"), state.Configurations);
                 var selfTests = new SelfTests(state, options.LoopbackPath);
                 var handler = new RequestHandler(state, database, selfTests);
                 var links = new LinkServer(state, handler);
@@ -189,7 +189,7 @@ namespace SentryUnit
                 }
                 notifier.Start();
 
-                UnitLog.WriteLine("Unit " + state.Unit.UnitSerialNumber + " started, data folder " + data);
+                UnitLog.WriteLine("Unit " + state.Unit.UnitSerialNumber + " started, data folder " + dataFolder);
                 // A line on standard output tells whoever started the unit that it is ready.
                 Console.WriteLine("SentryUnit ready: TCP 127.0.0.1:" + links.TcpPort + " UDP 127.0.0.1:" + links.DiscoveryPort
                                   + (options.SerialPath != null ? " serial " + options.SerialPath : ""));

@@ -6,19 +6,19 @@
 # then send their data line: ID -> "FLUKE <model>,...", QM -> the reading in the model's format.
 import argparse, os, termios, tty
 
-ap = argparse.ArgumentParser()
-ap.add_argument("path")
-ap.add_argument("--value", type=float, default=0.0)
-ap.add_argument("--model", choices=["289", "187", "189"], default="289")
-a = ap.parse_args()
+parser = argparse.ArgumentParser()
+parser.add_argument("path")
+parser.add_argument("--value", type=float, default=0.0)
+parser.add_argument("--model", choices=["289", "187", "189"], default="289")
+args = parser.parse_args()
 
-ident = "FLUKE %s,V1.10,95081087" % a.model
-if a.model == "289":
-    reading = "%.4E,VDC,NORMAL,NONE" % a.value   # 289: value, comma, then the rest
+ident = "FLUKE %s,V1.10,95081087" % args.model
+if args.model == "289":
+    reading = "%.4E,VDC,NORMAL,NONE" % args.value   # 289: value, comma, then the rest
 else:
-    reading = "QM,%+.4f VDC" % a.value            # 80 series: after the comma, up to a space
+    reading = "QM,%+.4f VDC" % args.value            # 80 series: after the comma, up to a space
 
-fd = os.open(a.path, os.O_RDWR | os.O_NOCTTY)
+fd = os.open(args.path, os.O_RDWR | os.O_NOCTTY)
 tty.setraw(fd, termios.TCSANOW)   # not TCSAFLUSH: keep a command already waiting
 buf = b""
 while True:
