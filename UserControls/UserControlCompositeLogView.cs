@@ -171,10 +171,7 @@ namespace UserControls
                     _batteryStatusGrid = new PropertyGrid {Dock = DockStyle.Fill, ToolbarVisible = false};
                     // What the panel showed (a waveform's plot) is disposed, which takes it out;
                     // left to the finalizer, its disposal fails under Mono.
-                    foreach (Control shown in splitContainerLogComposites.Panel2.Controls.Cast<Control>().ToList())
-                    {
-                        shown.Dispose();
-                    }
+                    splitContainerLogComposites.Panel2.Controls.Cast<Control>().ToList().ForEach(shown => shown.Dispose());
                     splitContainerLogComposites.Panel2.Controls.Add(_batteryStatusGrid);
                     nRecords = DecodeBatteryStatusList(ds);
                 }
